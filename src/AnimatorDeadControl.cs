@@ -1,5 +1,4 @@
 using UnityEngine;
-using SyreVik.World.Search;
 
 /// <summary>
 /// Destroys its GameObject once the layer 0 state passes 95% of its length.

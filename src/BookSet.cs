@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Linq;
 using Game;
-using SyreVik.World;
 
 /// <summary>
 /// A run of books sharing one Type. Merges through AddBookSetToBack keep the numbers rising by one

@@ -4,7 +4,6 @@ using SyreVik.Framework;
 using Assets.Scripts.User;
 using System.Collections.Generic;
 using System;
-using SyreVik.Common;
 
 /// <summary>
 /// Persistent singleton. The first access to Instance creates the GameObject, and Awake starts

@@ -2,7 +2,6 @@ using UnityEngine;
 using SyreVik;
 using SyreVik.UI;
 using SyreVik.Framework;
-using I2.Loc;
 using SyreVik.Localization;
 using Assets.Scripts.User;
 using SyreVik.Analysis;
@@ -11,7 +10,7 @@ using SyreVik.Ads;
 
 public class TitleEntryPoint : BaseEntryPoint
 {
-    public Transition.BaseTransition FadeTransition;
+    public SyreVik.Transition.BaseTransition FadeTransition;
     
     protected override void OnAwake()
     {

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace SyreVik.Framework
+{
+	/// <summary>
+	/// Base of the managers. Each one lives on the GameManager object; see GameManager.GetFramework.
+	/// </summary>
+	public class GameFramework : MonoBehaviour
+	{
+	}
+}

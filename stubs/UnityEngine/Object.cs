@@ -1,0 +1,157 @@
+// Part of the plain stand-in of the Unity engine for running the scripts without Unity: Object, its statics, ScriptableObject, TextAsset and the attributes.
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace UnityEngine
+{
+	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
+	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+	public enum Space { World = 0, Self = 1 }
+
+	public class Object
+	{
+		static int s_NextId;
+		internal int m_InstanceID;
+		internal bool m_Destroyed;
+		internal bool m_Destroying;
+		string m_Name = string.Empty;
+
+		public Object() { m_InstanceID = ++s_NextId; }
+
+		internal void NewInstanceId() { m_InstanceID = ++s_NextId; }
+
+		public string name { get { return GetName(); } set { SetName(value); } }
+		internal virtual string GetName() { return m_Name; }
+		internal virtual void SetName(string value) { m_Name = value ?? string.Empty; }
+
+		public HideFlags hideFlags { get; set; }
+		public int GetInstanceID() { return m_InstanceID; }
+
+		internal static bool Alive(Object o) { return (object)o != null && !o.m_Destroyed; }
+
+		public static bool operator ==(Object a, Object b)
+		{
+			bool an = !Alive(a), bn = !Alive(b);
+			if (an || bn) return an && bn;
+			return ReferenceEquals(a, b);
+		}
+		public static bool operator !=(Object a, Object b) { return !(a == b); }
+		public static implicit operator bool(Object o) { return Alive(o); }
+		public override bool Equals(object other)
+		{
+			if (other == null) return !Alive(this);
+			Object o = other as Object;
+			return (object)o != null && this == o;
+		}
+		public override int GetHashCode() { return m_InstanceID; }
+		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
+
+		// ---- Instantiate ----
+		public static Object Instantiate(Object original) { return Engine.Instantiate(original, null, null, null, true); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Instantiate(original, position, rotation, null, true); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Engine.Instantiate(original, position, rotation, parent, true); }
+		public static Object Instantiate(Object original, Transform parent) { return Engine.Instantiate(original, null, null, parent, false); }
+		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Engine.Instantiate(original, null, null, parent, instantiateInWorldSpace); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
+		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
+		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
+
+		// ---- Destroy ----
+		public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }
+		public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
+		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
+		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Engine.DestroyNow(obj); }
+		public static void DestroyObject(Object obj) { Engine.Destroy(obj, 0f); }
+
+		public static void DontDestroyOnLoad(Object target)
+		{
+			GameObject go = target as GameObject;
+			if ((object)go == null && target is Component c) go = c.gameObject;
+			if (!Alive(go)) return;
+			go.transform.root.gameObject.m_DontDestroy = true;
+		}
+
+		// ---- Find ----
+		public static Object FindObjectOfType(Type type)
+		{
+			foreach (Object o in Engine.FindSceneObjects(type, true)) return o;
+			return null;
+		}
+		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+		public static Object[] FindObjectsOfType(Type type) { return Engine.FindSceneObjects(type, false).ToArray(); }
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			List<Object> list = Engine.FindSceneObjects(typeof(T), false);
+			T[] result = new T[list.Count];
+			for (int i = 0; i < list.Count; i++) result[i] = (T)list[i];
+			return result;
+		}
+	}
+
+	public class ScriptableObject : Object
+	{
+		public static ScriptableObject CreateInstance(Type type)
+		{
+			ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
+			so.name = string.Empty;
+			Engine.SendMessageTo(so, "Awake", null, false);
+			Engine.SendMessageTo(so, "OnEnable", null, false);
+			return so;
+		}
+		public static ScriptableObject CreateInstance(string className)
+		{
+			foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type t = asm.GetType(className);
+				if (t != null) return CreateInstance(t);
+			}
+			return null;
+		}
+		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
+	}
+
+	public class TextAsset : Object
+	{
+		byte[] m_Bytes;
+		public TextAsset() : this(string.Empty) { }
+		public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? string.Empty); }
+		internal TextAsset(byte[] bytes, string name) { m_Bytes = bytes ?? new byte[0]; this.name = name; }
+		public byte[] bytes { get { return (byte[])m_Bytes.Clone(); } }
+		public string text
+		{
+			get
+			{
+				int skip = m_Bytes.Length >= 3 && m_Bytes[0] == 0xEF && m_Bytes[1] == 0xBB && m_Bytes[2] == 0xBF ? 3 : 0;
+				return Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
+			}
+		}
+		public override string ToString() { return text; }
+	}
+
+	// ---- attributes ----
+	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public Type m_Type0, m_Type1, m_Type2;
+		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
+		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
+	}
+	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
+	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
+	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
+	[AttributeUsage(AttributeTargets.Class)] public sealed class CreateAssetMenuAttribute : Attribute { public string fileName; public string menuName; public int order; }
+	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
+	[AttributeUsage(AttributeTargets.Field)] public class PropertyAttribute : Attribute { }
+	public sealed class TooltipAttribute : PropertyAttribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
+	public sealed class RangeAttribute : PropertyAttribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
+	public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
+	public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
+}

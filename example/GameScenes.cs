@@ -229,6 +229,7 @@ namespace Example
 		{
 			BaseTransition theFade = Add<BaseTransition>("FadeTransition", null, Vector3.zero);
 			theFade.Cover = Sprite("FadeCover", inUICamera.transform, new Vector3(0, 0, 1), "fade");
+			theFade.Cover.color = Color.clear;
 			return theFade;
 		}
 

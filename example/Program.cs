@@ -137,7 +137,7 @@ namespace Example
 			foreach (InputField theInput in UnityEngine.Object.FindObjectsOfType<InputField>())
 				theText.AppendLine("input " + theInput.name + ": " + theInput.text);
 			foreach (tk2dBaseSprite theSprite in UnityEngine.Object.FindObjectsOfType<tk2dBaseSprite>())
-				if (theSprite.CurrentSpriteName.Length > 0 && theSprite.GetComponent<MeshCollider>() == null)
+				if (theSprite.CurrentSpriteName.Length > 0 && theSprite.color.a > 0 && theSprite.GetComponent<MeshCollider>() == null)
 					theText.AppendLine("sprite " + theSprite.name + ": " + theSprite.CurrentSpriteName);
 
 			BookcaseControl theBookcase = UnityEngine.Object.FindObjectOfType<BookcaseControl>();

@@ -59,11 +59,6 @@ namespace GameServer
 			mPort = port;
 		}
 
-		public int Port
-		{
-			get { return mPort; }
-		}
-
 		public string Url
 		{
 			get { return string.Format(CultureInfo.InvariantCulture, "http://127.0.0.1:{0}/", mPort); }
@@ -189,27 +184,8 @@ namespace GameServer
 				{
 					return UnknownCommand(command).ToJsonString(sJsonOptions);
 				}
-				JsonObject data;
 				string dataText = form["data"];
-				if (string.IsNullOrEmpty(dataText))
-				{
-					data = new JsonObject();
-				}
-				else
-				{
-					try
-					{
-						data = JsonNode.Parse(dataText) as JsonObject;
-					}
-					catch (JsonException)
-					{
-						data = null;
-					}
-					if (data == null)
-					{
-						return Error(400, "data is not a JSON object").ToJsonString(sJsonOptions);
-					}
-				}
+				JsonObject data = string.IsNullOrEmpty(dataText) ? new JsonObject() : JsonNode.Parse(dataText).AsObject();
 				string log;
 				return Run(command, data, out log).ToJsonString(sJsonOptions);
 			}
@@ -235,10 +211,6 @@ namespace GameServer
 				}
 				string log;
 				JsonObject result = Run(command, data, out log);
-				if (result.ContainsKey("errorCode"))
-				{
-					return result.ToJsonString(sJsonOptions);
-				}
 				JsonObject answer = new JsonObject();
 				answer["key"] = key;
 				answer["command"] = command;
@@ -273,12 +245,7 @@ namespace GameServer
 			{
 				return SaveScore(data, out log);
 			}
-			if (command == GetRankingCommand)
-			{
-				return GetRanking(data, out log);
-			}
-			log = "unknown command " + command;
-			return UnknownCommand(command);
+			return GetRanking(data, out log);
 		}
 
 		/// <summary>
@@ -288,18 +255,8 @@ namespace GameServer
 		JsonObject SaveScore(JsonObject data, out string log)
 		{
 			string type = GetString(data, "Type");
-			double time;
+			double time = double.Parse(GetString(data, "Time"), NumberStyles.Float, CultureInfo.InvariantCulture);
 			int handCount;
-			if (string.IsNullOrEmpty(type))
-			{
-				log = "SaveScore: Type missing";
-				return Error(400, log);
-			}
-			if (!TryGetDouble(data, "Time", out time))
-			{
-				log = "SaveScore: Time missing or not a number";
-				return Error(400, log);
-			}
 			if (!TryGetInt(data, "HandCount", out handCount))
 			{
 				handCount = 0;
@@ -343,11 +300,6 @@ namespace GameServer
 		JsonObject GetRanking(JsonObject data, out string log)
 		{
 			string type = GetString(data, "Type");
-			if (string.IsNullOrEmpty(type))
-			{
-				log = "GetRanking: Type missing";
-				return Error(400, log);
-			}
 			JsonArray ranks = new JsonArray();
 			lock (mLock)
 			{
@@ -392,16 +344,10 @@ namespace GameServer
 			return node.ToJsonString(sJsonOptions);
 		}
 
-		static bool TryGetDouble(JsonObject data, string name, out double result)
-		{
-			string text = GetString(data, name);
-			return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out result);
-		}
-
 		static bool TryGetInt(JsonObject data, string name, out int result)
 		{
 			double number;
-			if (TryGetDouble(data, name, out number) && number >= int.MinValue && number <= int.MaxValue)
+			if (double.TryParse(GetString(data, name), NumberStyles.Float, CultureInfo.InvariantCulture, out number) && number >= int.MinValue && number <= int.MaxValue)
 			{
 				result = (int)number;
 				return true;
@@ -411,67 +357,13 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The fields of the query string and of a urlencoded or multipart form body.
+		/// The fields of the urlencoded form body.
 		/// </summary>
 		static NameValueCollection ReadForm(HttpListenerRequest request)
 		{
-			NameValueCollection form = new NameValueCollection();
-			form.Add(HttpUtility.ParseQueryString(request.Url.Query));
-			if (!request.HasEntityBody)
+			using (StreamReader reader = new StreamReader(request.InputStream, request.ContentEncoding ?? Encoding.UTF8))
 			{
-				return form;
-			}
-			Encoding encoding = request.ContentEncoding ?? Encoding.UTF8;
-			string body;
-			using (StreamReader reader = new StreamReader(request.InputStream, encoding))
-			{
-				body = reader.ReadToEnd();
-			}
-			string contentType = request.ContentType ?? string.Empty;
-			if (contentType.StartsWith("multipart/form-data", StringComparison.OrdinalIgnoreCase))
-			{
-				ReadMultipart(body, contentType, form);
-			}
-			else
-			{
-				form.Add(HttpUtility.ParseQueryString(body, Encoding.UTF8));
-			}
-			return form;
-		}
-
-		static void ReadMultipart(string body, string contentType, NameValueCollection form)
-		{
-			int at = contentType.IndexOf("boundary=", StringComparison.OrdinalIgnoreCase);
-			if (at < 0)
-			{
-				return;
-			}
-			string boundary = "--" + contentType.Substring(at + "boundary=".Length).Split(';')[0].Trim().Trim('"');
-			foreach (string part in body.Split(boundary))
-			{
-				int headerEnd = part.IndexOf("\r\n\r\n", StringComparison.Ordinal);
-				if (headerEnd < 0)
-				{
-					continue;
-				}
-				string headers = part.Substring(0, headerEnd);
-				string value = part.Substring(headerEnd + 4);
-				if (value.EndsWith("\r\n", StringComparison.Ordinal))
-				{
-					value = value.Substring(0, value.Length - 2);
-				}
-				int nameAt = headers.IndexOf("name=\"", StringComparison.OrdinalIgnoreCase);
-				if (nameAt < 0)
-				{
-					continue;
-				}
-				nameAt += "name=\"".Length;
-				int nameEnd = headers.IndexOf('"', nameAt);
-				if (nameEnd < 0)
-				{
-					continue;
-				}
-				form.Add(headers.Substring(nameAt, nameEnd - nameAt), value);
+				return HttpUtility.ParseQueryString(reader.ReadToEnd(), Encoding.UTF8);
 			}
 		}
 	}

@@ -89,7 +89,6 @@ namespace UnityEngine
 			return TryGet(key, 'i', out string s) && int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : defaultValue;
 		}
 		public static void SetFloat(string key, float value) { Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture)); }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
 		public static float GetFloat(string key, float defaultValue)
 		{
 			return TryGet(key, 'f', out string s) && float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : defaultValue;
@@ -97,9 +96,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { Set(key, 's', value ?? string.Empty); }
 		public static string GetString(string key) { return GetString(key, string.Empty); }
 		public static string GetString(string key, string defaultValue) { return TryGet(key, 's', out string s) ? s : defaultValue; }
-		public static bool HasKey(string key) { Ensure(); return key != null && s_Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Ensure(); if (key != null && s_Values.Remove(key)) Write(); }
 		public static void DeleteAll() { Ensure(); s_Values.Clear(); Write(); }
-		public static void Save() { Ensure(); Write(); }
 	}
 }

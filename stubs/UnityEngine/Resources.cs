@@ -49,15 +49,5 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public static void UnloadAsset(Object assetToUnload) { }
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-	}
-
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-		public bool allowSceneActivation { get; set; } = true;
 	}
 }

@@ -4,16 +4,12 @@ namespace UnityEngine.UI
 	public class Text : MonoBehaviour
 	{
 		[SerializeField] protected string m_Text = string.Empty;
-		[SerializeField] protected Color m_Color = Color.white;
-		public int fontSize = 14;
 		public virtual string text { get { return m_Text; } set { m_Text = value ?? string.Empty; } }
-		public Color color { get { return m_Color; } set { m_Color = value; } }
 	}
 
 	public class InputField : MonoBehaviour
 	{
 		[SerializeField] protected string m_Text = string.Empty;
-		public int characterLimit;
 		public string text { get { return m_Text; } set { m_Text = value ?? string.Empty; } }
 	}
 }

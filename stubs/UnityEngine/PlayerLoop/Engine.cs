@@ -14,7 +14,6 @@ namespace UnityEngine
 		internal static readonly List<Animator> Animators = new List<Animator>();
 		internal static readonly List<Coroutine> Coroutines = new List<Coroutine>();
 		internal static readonly List<Object> PendingDestroy = new List<Object>();
-		internal static readonly List<KeyValuePair<Object, double>> TimedDestroy = new List<KeyValuePair<Object, double>>();
 		internal static readonly List<GameObject> Held = new List<GameObject>();
 		static readonly HashSet<GameObject> s_HeldSet = new HashSet<GameObject>();
 
@@ -26,7 +25,6 @@ namespace UnityEngine
 		internal static readonly List<KeyValuePair<string, Action>> Scenes = new List<KeyValuePair<string, Action>>();
 		internal static readonly Dictionary<string, Object> Assets = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
 		internal static string LoadedLevelName = string.Empty;
-		internal static int LoadedLevel;
 
 		// ================= registry =================
 
@@ -104,9 +102,6 @@ namespace UnityEngine
 				Debug.LogError("AddComponent asking for invalid type " + type);
 				return null;
 			}
-			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (req != null && req != type && (object)go.GetComponent(req) == null && !req.IsAbstract) AddComponent(go, req);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			Attach(go, c);
 			RefreshComponent(c);
@@ -276,10 +271,9 @@ namespace UnityEngine
 
 		// ================= destroy =================
 
-		internal static void Destroy(Object obj, float t)
+		internal static void Destroy(Object obj)
 		{
 			if (!Object.Alive(obj)) return;
-			if (t > 0f) { TimedDestroy.Add(new KeyValuePair<Object, double>(obj, Time.s_Time + t)); return; }
 			if (InFrame) { if (!PendingDestroy.Contains(obj)) PendingDestroy.Add(obj); }
 			else DestroyNow(obj);
 		}
@@ -386,7 +380,6 @@ namespace UnityEngine
 			foreach (GameObject go in Objects.ToArray())
 				if (!go.m_Destroyed && !go.m_IsAsset && (object)go.m_Transform.m_Parent == null && !go.m_DontDestroy) DestroyNow(go);
 			LoadedLevelName = name;
-			LoadedLevel = index;
 			HoldDepth++;
 			try { Scenes[index].Value(); }
 			catch (Exception e) { Debug.LogException(e); }
@@ -397,26 +390,26 @@ namespace UnityEngine
 
 		// ================= instantiate =================
 
-		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation, Transform parent, bool worldStays)
+		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
 		{
 			if (!Object.Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-			if (original is GameObject go) return CloneGameObject(go, position, rotation, parent, worldStays);
+			if (original is GameObject go) return CloneGameObject(go, position, rotation);
 			if (original is Component comp)
 			{
 				Dictionary<object, object> map;
-				GameObject clone = CloneGameObject(comp.gameObject, position, rotation, parent, worldStays, out map);
+				GameObject clone = CloneGameObject(comp.gameObject, position, rotation, out map);
 				return (Object)map[comp];
 			}
 			return CloneAsset(original);
 		}
 
-		static GameObject CloneGameObject(GameObject src, Vector3? position, Quaternion? rotation, Transform parent, bool worldStays)
+		static GameObject CloneGameObject(GameObject src, Vector3? position, Quaternion? rotation)
 		{
 			Dictionary<object, object> map;
-			return CloneGameObject(src, position, rotation, parent, worldStays, out map);
+			return CloneGameObject(src, position, rotation, out map);
 		}
 
-		static GameObject CloneGameObject(GameObject src, Vector3? position, Quaternion? rotation, Transform parent, bool worldStays, out Dictionary<object, object> map)
+		static GameObject CloneGameObject(GameObject src, Vector3? position, Quaternion? rotation, out Dictionary<object, object> map)
 		{
 			map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
@@ -433,13 +426,6 @@ namespace UnityEngine
 			{
 				rt.m_LocalPosition = position.Value;
 				rt.m_LocalRotation = rotation ?? Quaternion.identity;
-				if ((object)parent != null) rt.SetParentNoRefresh(parent, true);
-			}
-			else if ((object)parent != null)
-			{
-				rt.m_LocalPosition = worldStays ? src.m_Transform.position : src.m_Transform.m_LocalPosition;
-				rt.m_LocalRotation = worldStays ? src.m_Transform.rotation : src.m_Transform.m_LocalRotation;
-				rt.SetParentNoRefresh(parent, worldStays);
 			}
 			else
 			{
@@ -457,8 +443,6 @@ namespace UnityEngine
 			map[src.m_Transform] = go.m_Transform;
 			go.m_ActiveSelf = src.m_ActiveSelf;
 			go.m_Tag = src.m_Tag;
-			go.layer = src.layer;
-			go.isStatic = src.isStatic;
 			Transform t = go.m_Transform;
 			t.m_LocalPosition = src.m_Transform.m_LocalPosition;
 			t.m_LocalRotation = src.m_Transform.m_LocalRotation;
@@ -662,7 +646,7 @@ namespace UnityEngine
 			co.m_Kind = WaitNext;
 			if (y is WaitForSeconds w) { co.m_Kind = WaitSeconds; co.m_ResumeAt = Time.s_Time + w.m_Seconds; }
 			else if (y is WaitForEndOfFrame) co.m_Kind = WaitEndOfFrame;
-			else if (y is CustomYieldInstruction) co.m_Kind = WaitCustom;
+			else if (y is WWW) co.m_Kind = WaitCustom;
 			else if (y is Coroutine child) WaitFor(co, child);
 			else if (y is IEnumerator nested) WaitFor(co, StartCoroutine(co.m_Owner, nested, null));
 		}
@@ -703,7 +687,7 @@ namespace UnityEngine
 					case WaitSeconds: if (Time.s_Time >= co.m_ResumeAt - 1e-5) Step(co); break;
 					case WaitCustom:
 						bool wait;
-						try { wait = ((CustomYieldInstruction)co.m_Wait).keepWaiting; }
+						try { wait = ((WWW)co.m_Wait).keepWaiting; }
 						catch (Exception e) { Debug.LogException(e); End(co, true); break; }
 						if (!wait) Step(co);
 						break;
@@ -730,12 +714,6 @@ namespace UnityEngine
 			try
 			{
 				Time.Advance(deltaTime);
-
-				if (TimedDestroy.Count > 0)
-				{
-					foreach (var kv in TimedDestroy.ToArray())
-						if (Time.s_Time >= kv.Value - 1e-5) { TimedDestroy.Remove(kv); Destroy(kv.Key, 0f); }
-				}
 
 				foreach (MonoBehaviour mb in Behaviours.ToArray())
 				{
@@ -776,7 +754,6 @@ namespace UnityEngine
 		{
 			InFrame = false;
 			PendingDestroy.Clear();
-			TimedDestroy.Clear();
 			PendingLevel = null;
 			HoldDepth = 0;
 			AssetDepth = 0;
@@ -795,12 +772,10 @@ namespace UnityEngine
 			Animators.Clear();
 			Coroutines.Clear();
 			PendingDestroy.Clear();
-			TimedDestroy.Clear();
 			PendingLevel = null;
 			Assets.Clear();
 			Scenes.Clear();
 			LoadedLevelName = string.Empty;
-			LoadedLevel = 0;
 		}
 
 		internal static T BuildAsset<T>(Func<T> build)

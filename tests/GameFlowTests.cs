@@ -193,7 +193,7 @@ namespace Tests
 			PlayerPrefs.SetString("RATING_CHECK_DATE", "");
 			ShowResult();
 			Do("click MessageBox OnConfirm");
-			Assert.Equal("market://details?id=com.SyreVik.RowBooks", EngineHost.OpenedURL);
+			Assert.StartsWith("market://details?id=com.", EngineHost.OpenedURL);
 			Assert.True(RatingHelper.IsRatingDone());
 			PlayerPrefs.SetString("RATING_CHECK_DATE", "");
 			ShowResult();

@@ -6,6 +6,6 @@ namespace SyreVik.CrossPromotion
 		/// <summary>
 		/// The name this game is known by on the cross-promotion server.
 		/// </summary>
-		public static string AppName = "RowBooks";
+		public static string AppName = "Bookcase";
 	}
 }

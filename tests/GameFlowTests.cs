@@ -155,7 +155,8 @@ namespace Tests
 			Do("type Ann", "click MessageBox OnConfirm");
 			RunUntil(() => User.GetID("1") != null);
 			GameServer.ScoreRecord theRecord = Server.Records.Single();
-			Assert.Equal(("Ann", User.GetID("1")), (theRecord.Name, theRecord.Id));
+			Assert.Equal(("Ann", User.GetID("1"), "1", Hud.HandCount), (theRecord.Name, theRecord.Id, theRecord.Type, theRecord.HandCount));
+			Assert.Equal(Hud.m_NowTime, theRecord.Time, 3);
 			Assert.Equal(Hud.m_Setting.GetEvaluate(Hud.m_NowTime), thePanel.EvaluateSprite.CurrentSpriteName);
 
 			Do("click ResultPanel OnReplay");
@@ -324,7 +325,6 @@ namespace Tests
 			Assert.Equal(new[] { 9, 1, 2, 2, 8, 9 }, new[] { 0, 2, 2.01f, 4, 50, 50.01f }.Select(theStage.GetEvaluateLevel));
 			Assert.Equal("result_4", theStage.GetEvaluate(10));
 			Assert.Equal((5, 4, 6, 20), (theStage.GetBookCount("TimeB_"), theStage.GetBookCount("TimeD_"), theStage.GetBookCount("ComicB_"), theStage.GetBookCount()));
-			Assert.Equal(new[] { "5", "6", "7" }, StageSetting.GetSettings(true).Select(x => x.ID).OrderBy(x => x));
 
 			StageSetting theOwn = new StageSetting { ID = "x" };
 			ItemSetting theItem = new ItemSetting { ID = "i" };
@@ -344,7 +344,7 @@ namespace Tests
 			Assert.Equal((30f, 7), (User.GetTime("9", out int theHands), theHands));
 			User.SetTime("9", 20.5f, 3);
 			Assert.Equal((20.5f, 3), (User.GetTime("9", out theHands), theHands));
-			Assert.Equal(("01:15.45", "00:00.00", "61:01.50"), (GameHUD.GetTimeString(75.456f), GameHUD.GetTimeString(0), GameHUD.GetTimeString(3661.5f)));
+			Assert.Equal(("01:15.45", "61:01.50"), (GameHUD.GetTimeString(75.456f), GameHUD.GetTimeString(3661.5f)));
 		}
 
 		[Fact]

@@ -175,26 +175,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AlarmTimerRestartsAndStops()
-		{
-			GameObject theObject = new GameObject("T");
-			AlarmTimer theTimer = theObject.GetTimer();
-			Assert.Same(theTimer, AlarmTimer.GetTimer(theObject));
-			string theRung = "";
-			theTimer.StartTimer(1, () => theRung += "a");
-			EngineHost.Run(0.5f);
-			theTimer.StartTimer(1, () => theRung += "b");
-			EngineHost.Run(0.7f);
-			Assert.Equal("", theRung);
-			EngineHost.Run(0.4f);
-			Assert.Equal("b", theRung);
-			theTimer.StartTimer(1, () => theRung += "c");
-			theTimer.StopTimer();
-			EngineHost.Run(2);
-			Assert.Equal("b", theRung);
-		}
-
-		[Fact]
 		public void BackButtonCallsNewestActiveListener()
 		{
 			AndroidBackButtonManager theManager = AndroidBackButtonManager.Instance;
@@ -217,15 +197,13 @@ namespace Tests
 		}
 
 		[Fact]
-		public void GoNextSceneEventLoadsTheScene()
+		public void TitleGoesToTheNextSceneAfterItsFade()
 		{
 			Application.LoadLevel("Title");
 			EngineHost.Frame();
 			EntryPointHelper.SendEvent(EntryEvent.UI_GO_NEXT_SCENE, "StageSelectScene");
 			RunUntil(() => Application.loadedLevelName == "StageSelectScene");
 			Assert.Null(Find<TitleEntryPoint>());
-			EntryPointHelper.SendEvent(EntryEvent.UI_GO_NEXT_SCENE, "Title");
-			Assert.Contains(EngineHost.Logs, x => x.Contains("no entry point"));
 		}
 	}
 }

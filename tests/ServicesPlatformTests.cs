@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.User;
-using GoogleMobileAds.Api;
 using SyreVik.Ads;
 using SyreVik.Framework;
 using SyreVik.UUI;
@@ -59,7 +58,7 @@ namespace Tests
 			IMobileSettings.AndroidIconSpotId = "I";
 			ServicesTests.Title();
 			Assert.Equal(new[] { "FullScreen P M W True", "Inline P M I True" }, Ad.RegisteredSpots.Select(x => string.Join(" ", x.Kind, x.PublisherId, x.MediaId, x.SpotId, x.Started)));
-			Assert.Equal(AdPosition.Bottom, WelviraAdMobManager.BannerPosition);
+			Assert.Contains("Log: WelviraAdMobManager.RequestAdBanner(Bottom)", EngineHost.Logs);
 			int theView = IMobileAdsHelper.ShowIconAd(10, 20);
 			Ad.View theShown = Ad.ShownViews.Last();
 			Assert.Equal(theView + " I 10 20 True", string.Join(" ", theShown.ViewId, theShown.SpotId, theShown.Left, theShown.Top, theShown.IconTitleEnable));

@@ -18,12 +18,6 @@ namespace Tests
 	/// <summary>Ranking, collection, audio, localisation and NetworkProxy.</summary>
 	public class ServicesTests : TestHost
 	{
-		public override void Dispose()
-		{
-			SetStatic(typeof(WelviraLocalization), "sInstance", null);
-			base.Dispose();
-		}
-
 		internal static void Title()
 		{
 			Application.LoadLevel(GameScenes.TITLE);

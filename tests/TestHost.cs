@@ -27,6 +27,9 @@ namespace Tests
 			EngineHost.PlayerPrefsFile = Path.Combine(Path.GetTempPath(), "bookcase-tests-" + Guid.NewGuid().ToString("N") + ".txt");
 			UnityEngine.Random.InitState(inSeed);
 			SetStatic(typeof(ResultPanel), "sGameCount", 0);
+			SetStatic(typeof(SyreVik.Localization.WelviraLocalization), "sInstance", null);
+			SetStatic(typeof(SyreVik.CrossPromotion.WelviraCrossPromotion), "sIsAdListGet", false);
+			SetStatic(typeof(SyreVik.CrossPromotion.WelviraCrossPromotion), "OnAdListReceived", null);
 			Program.Setup("http://127.0.0.1:9");
 		}
 

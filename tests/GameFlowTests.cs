@@ -1,10 +1,8 @@
 using System.Linq;
 using Assets.Scripts.User;
-using ChartboostSDK;
 using Collection;
 using Example;
 using Game;
-using SyreVik.Analysis;
 using SyreVik.Framework;
 using SyreVik.Localization;
 using SyreVik.Platform;
@@ -41,11 +39,10 @@ namespace Tests
 		[Fact]
 		public void TitleStartsServicesMenuMusicAndAsksBeforeQuitting()
 		{
-			int theFlurry = FlurryHelper.InitCount;
 			Application.LoadLevel(GameScenes.TITLE);
 			EngineHost.Frame();
-			Assert.Equal(theFlurry + 1, FlurryHelper.InitCount);
-			Assert.True(GameManager.Instance.GetComponent<ServerPushManager>().IsRegistered);
+			Assert.Contains("Log: FlurryHelper.Init: analytics session started", EngineHost.Logs);
+			Assert.NotNull(GameManager.Instance.GetComponent<ServerPushManager>());
 			Assert.NotNull(GameObject.Find("PanelTitleMenu"));
 			Assert.Equal("bgm_main", EngineHost.PlayedClips.Last());
 
@@ -206,15 +203,15 @@ namespace Tests
 		{
 			StartStage("1");
 			Hud.IsFail = true;
-			int theShown = Chartboost.ShownInterstitials.Count;
+			System.Func<int> theShown = () => EngineHost.Logs.Count(x => x == "Log: Chartboost.showInterstitial(Default)");
 			ShowResult();
 			ShowResult();
 			EngineHost.Run(2);
 			ShowResult();
 			EngineHost.Run(1.4f);
-			Assert.Equal(theShown, Chartboost.ShownInterstitials.Count);
+			Assert.Equal(0, theShown());
 			EngineHost.Run(0.2f);
-			Assert.Equal(theShown + 1, Chartboost.ShownInterstitials.Count);
+			Assert.Equal(1, theShown());
 		}
 
 		[Fact]

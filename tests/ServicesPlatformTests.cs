@@ -7,7 +7,6 @@ using SyreVik.Framework;
 using SyreVik.UUI;
 using UnityEngine;
 using Xunit;
-using Ad = IMobileSdkAdsUnityPlugin;
 
 namespace Tests
 {
@@ -51,19 +50,19 @@ namespace Tests
 		[Fact]
 		public void TitleStartsBothAdSpotsAndBanner()
 		{
-			Ad.RegisteredSpots.Clear();
 			IMobileSettings.AndroidPublisherId = "P";
 			IMobileSettings.AndroidMediaId = "M";
 			IMobileSettings.AndroidWallSpotId = "W";
 			IMobileSettings.AndroidIconSpotId = "I";
 			ServicesTests.Title();
-			Assert.Equal(new[] { "FullScreen P M W True", "Inline P M I True" }, Ad.RegisteredSpots.Select(x => string.Join(" ", x.Kind, x.PublisherId, x.MediaId, x.SpotId, x.Started)));
+			const string AD = "Log: IMobileSdkAdsUnityPlugin.";
+			string[] theAds = EngineHost.Logs.Where(x => x.StartsWith(AD)).Select(x => x.Substring(AD.Length)).ToArray();
+			Assert.Equal(new[] { "registerFullScreen(P, M, W)", "start(W)", "registerInline(P, M, I)", "start(I)" }, theAds);
 			Assert.Contains("Log: WelviraAdMobManager.RequestAdBanner(Bottom)", EngineHost.Logs);
 			int theView = IMobileAdsHelper.ShowIconAd(10, 20);
-			Ad.View theShown = Ad.ShownViews.Last();
-			Assert.Equal(theView + " I 10 20 True", string.Join(" ", theShown.ViewId, theShown.SpotId, theShown.Left, theShown.Top, theShown.IconTitleEnable));
+			Assert.EndsWith("show(I, Inline, 10, 20, iconTitleEnable=True) -> " + theView, EngineHost.Logs.Last());
 			IMobileAdsHelper.SetAdVisible(theView, false);
-			Assert.False(theShown.Visible);
+			Assert.EndsWith("setVisibility(" + theView + ", False)", EngineHost.Logs.Last());
 		}
 
 		[Fact]

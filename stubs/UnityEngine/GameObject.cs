@@ -14,15 +14,13 @@ namespace UnityEngine
 		internal bool m_DontDestroy;
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, null) { }
-		public GameObject(string name, params Type[] components)
+		public GameObject(string name)
 		{
 			this.name = name;
 			m_IsAsset = Engine.AssetDepth > 0;
 			m_Transform = new Transform();
 			Engine.Attach(this, m_Transform);
 			Engine.RegisterGameObject(this);
-			if (components != null) foreach (Type t in components) AddComponent(t);
 		}
 
 		public GameObject gameObject { get { return this; } }
@@ -59,20 +57,18 @@ namespace UnityEngine
 		}
 		public T GetComponent<T>() { return GetComponent(typeof(T)) is T t ? t : default(T); }
 
-		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T>(bool includeInactive)
+		public T GetComponentInChildren<T>()
 		{
-			List<T> l = Engine.Collect<T>(this, typeof(T), true, includeInactive, true);
+			List<T> l = Engine.Collect<T>(this, typeof(T), true, false, true);
 			return l.Count > 0 ? l[0] : default(T);
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Engine.Collect<T>(this, typeof(T), true, includeInactive, false).ToArray(); }
 
 		// ---- messages ----
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		public void SendMessage(string methodName)
 		{
-			bool found = Engine.SendToObject(this, methodName, value);
+			bool found = Engine.SendToObject(this, methodName, null);
 			if (!found)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}

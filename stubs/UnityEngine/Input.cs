@@ -20,7 +20,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		internal static double s_Time;
+		internal static double s_Time, s_UnscaledTime;
 		internal static float s_DeltaTime, s_UnscaledDeltaTime;
 		internal static int s_FrameCount;
 		static float s_TimeScale = 1f;
@@ -40,11 +40,12 @@ namespace UnityEngine
 			s_UnscaledDeltaTime = unscaledDelta;
 			s_DeltaTime = unscaledDelta * s_TimeScale;
 			s_Time += s_DeltaTime;
+			s_UnscaledTime += unscaledDelta;
 		}
 
 		internal static void Reset()
 		{
-			s_Time = 0;
+			s_Time = s_UnscaledTime = 0;
 			s_DeltaTime = s_UnscaledDeltaTime = 0f;
 			s_FrameCount = 0;
 			s_TimeScale = 1f;

@@ -5,8 +5,6 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver = 0 }
-
 	public class Object
 	{
 		static int s_NextId;

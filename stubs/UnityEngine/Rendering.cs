@@ -202,14 +202,14 @@ namespace UnityEngine
 		bool m_Playing;
 		double m_End;
 
-		/// <summary>True after Play until Stop or, not looping, until the clip's length (scaled time) passed.</summary>
-		public bool isPlaying { get { return m_Playing && (loop || Time.s_Time < m_End - 1e-6); } }
+		/// <summary>True after Play until Stop or, not looping, until the clip's length passed (unscaled time: audio ignores timeScale).</summary>
+		public bool isPlaying { get { return m_Playing && (loop || Time.s_UnscaledTime < m_End - 1e-6); } }
 
 		public void Play()
 		{
 			if (clip == null) return;
 			m_Playing = true;
-			m_End = Time.s_Time + clip.length;
+			m_End = Time.s_UnscaledTime + clip.length;
 			if (!mute) EngineHost.PlayedClips.Add(clip.name);
 		}
 		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }

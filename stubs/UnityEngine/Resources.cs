@@ -33,20 +33,9 @@ namespace UnityEngine
 			if (!Directory.Exists(root)) return null;
 			string dir = Path.GetDirectoryName(Path.Combine(root, path));
 			string stem = Path.GetFileName(path);
-			if (Directory.Exists(dir))
-			{
-				foreach (string f in Directory.GetFiles(dir, stem + ".*"))
-					if (Path.GetFileNameWithoutExtension(f) == stem && !f.EndsWith(".meta")) return f;
-			}
-			// Unity's lookup ignores case.
-			foreach (string f in Directory.GetFiles(root, "*", SearchOption.AllDirectories))
-			{
-				if (f.EndsWith(".meta")) continue;
-				string rel = Path.GetRelativePath(root, f).Replace('\\', '/');
-				int dot = rel.LastIndexOf('.');
-				if (dot > rel.LastIndexOf('/')) rel = rel.Substring(0, dot);
-				if (string.Equals(rel, path, StringComparison.OrdinalIgnoreCase)) return f;
-			}
+			if (!Directory.Exists(dir)) return null;
+			foreach (string f in Directory.GetFiles(dir, stem + ".*"))
+				if (Path.GetFileNameWithoutExtension(f) == stem && !f.EndsWith(".meta")) return f;
 			return null;
 		}
 	}

@@ -1,6 +1,5 @@
 // Stand-in for the Chartboost SDK (interstitial ads): not rebuilt; a shown interstitial is a blank test ad that is displayed and closed at once.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace ChartboostSDK
@@ -31,16 +30,7 @@ namespace ChartboostSDK
 	public enum CBImpressionError
 	{
 		Internal,
-		InternetUnavailable,
-		TooManyConnections,
-		WrongOrientation,
-		FirstSessionInterstitialsDisabled,
-		NetworkFailure,
-		NoAdFound,
-		SessionNotStarted,
-		ImpressionAlreadyVisible,
-		UserCancellation,
-		NoLocationFound
+		NoAdFound
 	}
 
 	public static class Chartboost
@@ -53,20 +43,9 @@ namespace ChartboostSDK
 		public static event Action<CBLocation> didCloseInterstitial;
 		public static event Action<CBLocation> didDisplayInterstitial;
 
-		/// <summary>
-		/// Every location that an interstitial was cached for, in call order.
-		/// </summary>
-		public static readonly List<CBLocation> CachedInterstitials = new List<CBLocation>();
-
-		/// <summary>
-		/// Every location that an interstitial was shown at, in call order.
-		/// </summary>
-		public static readonly List<CBLocation> ShownInterstitials = new List<CBLocation>();
-
 		public static void cacheInterstitial(CBLocation location)
 		{
 			Debug.Log("Chartboost.cacheInterstitial(" + location + ")");
-			CachedInterstitials.Add(location);
 		}
 
 		/// <summary>
@@ -75,7 +54,6 @@ namespace ChartboostSDK
 		public static void showInterstitial(CBLocation location)
 		{
 			Debug.Log("Chartboost.showInterstitial(" + location + ")");
-			ShownInterstitials.Add(location);
 
 			Action<CBLocation> display = didDisplayInterstitial;
 			if (display != null)

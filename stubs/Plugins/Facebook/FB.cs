@@ -6,8 +6,7 @@ using UnityEngine;
 public enum HttpMethod
 {
 	GET,
-	POST,
-	DELETE
+	POST
 }
 
 public delegate void FacebookDelegate(FBResult result);
@@ -66,11 +65,6 @@ public static class FB
 		sLoggedIn = loggedIn && user != null;
 	}
 
-	/// <summary>
-	/// Whether Init has been called.
-	/// </summary>
-	public static bool IsInitialized { get; private set; }
-
 	public static bool IsLoggedIn
 	{
 		get { return sLoggedIn && sTestUser != null; }
@@ -87,7 +81,6 @@ public static class FB
 	public static void Init(Action onInitComplete)
 	{
 		Debug.Log("FB.Init");
-		IsInitialized = true;
 		if (onInitComplete != null)
 		{
 			onInitComplete();

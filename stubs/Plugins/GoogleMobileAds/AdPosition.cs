@@ -4,11 +4,6 @@ namespace GoogleMobileAds.Api
 	public enum AdPosition
 	{
 		Top,
-		Bottom,
-		TopLeft,
-		TopRight,
-		BottomLeft,
-		BottomRight,
-		Center
+		Bottom
 	}
 }

@@ -5,14 +5,8 @@ namespace SyreVik.Analysis
 {
 	public static class FlurryHelper
 	{
-		/// <summary>
-		/// How many times Init was called.
-		/// </summary>
-		public static int InitCount { get; private set; }
-
 		public static void Init()
 		{
-			InitCount++;
 			Debug.Log("FlurryHelper.Init: analytics session started");
 		}
 	}

@@ -5,14 +5,8 @@ namespace SyreVik.CrossPromotion
 {
 	public static class MoreGamesHelper
 	{
-		/// <summary>
-		/// How many times Init was called.
-		/// </summary>
-		public static int InitCount { get; private set; }
-
 		public static void Init()
 		{
-			InitCount++;
 			Debug.Log("MoreGamesHelper.Init");
 		}
 	}

@@ -5,20 +5,8 @@ namespace SyreVik.Framework
 {
 	public class ServerPushManager : GameFramework
 	{
-		/// <summary>
-		/// Whether this manager has registered for push messages (in Awake).
-		/// </summary>
-		public bool IsRegistered
-		{
-			get { return mRegistered; }
-		}
-
-		[SerializeField]
-		private bool mRegistered = false;
-
 		private void Awake()
 		{
-			mRegistered = true;
 			Debug.Log("ServerPushManager.Awake: registered for push messages");
 		}
 	}

@@ -6,16 +6,8 @@ namespace SyreVik.Ads
 {
 	public static class WelviraAdMobManager
 	{
-		/// <summary>
-		/// Whether a banner was requested, and where.
-		/// </summary>
-		public static bool BannerRequested { get; private set; }
-		public static AdPosition BannerPosition { get; private set; }
-
 		public static void RequestAdBanner(AdPosition position)
 		{
-			BannerRequested = true;
-			BannerPosition = position;
 			Debug.Log("WelviraAdMobManager.RequestAdBanner(" + position + ")");
 		}
 	}

@@ -23,16 +23,6 @@ namespace SyreVik.CrossPromotion
 		public static event Action OnAdListReceived;
 
 		/// <summary>
-		/// The ad list got by RequestAdList (empty: the stand-in has no ads); null before.
-		/// </summary>
-		public static AdDataSetting AdList { get; private set; }
-
-		/// <summary>
-		/// How many times RequestNextAd ran.
-		/// </summary>
-		public static int NextAdRequestCount { get; private set; }
-
-		/// <summary>
 		/// Gets the login ad setting of the app and hands it to the callback at once (an empty
 		/// setting: no login ads).
 		/// </summary>
@@ -59,9 +49,6 @@ namespace SyreVik.CrossPromotion
 		public static void RequestAdList(string appName)
 		{
 			Debug.Log("WelviraCrossPromotion.RequestAdList(" + appName + ")");
-			AdDataSetting list = new AdDataSetting();
-			list.CreatePlayListOrder();
-			AdList = list;
 			sIsAdListGet = true;
 			Action received = OnAdListReceived;
 			if (received != null)
@@ -76,7 +63,6 @@ namespace SyreVik.CrossPromotion
 		/// </summary>
 		public static IEnumerator RequestNextAd()
 		{
-			NextAdRequestCount++;
 			Debug.Log("WelviraCrossPromotion.RequestNextAd: no ad to show");
 			yield break;
 		}

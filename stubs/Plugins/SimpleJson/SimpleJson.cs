@@ -1,9 +1,6 @@
-// Stand-in for the SimpleJson library: JsonObject, JsonArray and the SimpleJson.SimpleJson (de)serialiser, with the parsing handed to System.Text.Json.
-using System;
-using System.Collections;
+// Stand-in for the SimpleJson library: JsonObject, JsonArray and the SimpleJson.SimpleJson (de)serialiser, with the parsing and the writing handed to System.Text.Json.
 using System.Collections.Generic;
-using System.Globalization;
-using System.Text;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace SimpleJson
@@ -14,14 +11,6 @@ namespace SimpleJson
 	/// </summary>
 	public class JsonObject : Dictionary<string, object>
 	{
-		public JsonObject()
-		{
-		}
-
-		public JsonObject(IDictionary<string, object> source) : base(source)
-		{
-		}
-
 		public override string ToString()
 		{
 			return SimpleJson.SerializeObject(this);
@@ -33,14 +22,6 @@ namespace SimpleJson
 	/// </summary>
 	public class JsonArray : List<object>
 	{
-		public JsonArray()
-		{
-		}
-
-		public JsonArray(IEnumerable<object> source) : base(source)
-		{
-		}
-
 		public override string ToString()
 		{
 			return SimpleJson.SerializeObject(this);
@@ -88,15 +69,15 @@ namespace SimpleJson
 			}
 		}
 
+		// Writes text plainly (quotes as \", other characters as they are).
+		static readonly JsonSerializerOptions sOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+
 		/// <summary>
-		/// Writes a value as JSON: dictionaries as objects, other enumerables as arrays, strings,
-		/// numbers, bools and null.
+		/// Writes a value as JSON (dictionaries as objects, lists as arrays), by System.Text.Json.
 		/// </summary>
 		public static string SerializeObject(object json)
 		{
-			StringBuilder builder = new StringBuilder();
-			WriteValue(builder, json);
-			return builder.ToString();
+			return JsonSerializer.Serialize(json, sOptions);
 		}
 
 		static object Convert(JsonElement element)
@@ -139,141 +120,6 @@ namespace SimpleJson
 				default:
 					return null;
 			}
-		}
-
-		static void WriteValue(StringBuilder builder, object value)
-		{
-			if (value == null)
-			{
-				builder.Append("null");
-			}
-			else if (value is string)
-			{
-				WriteString(builder, (string)value);
-			}
-			else if (value is char)
-			{
-				WriteString(builder, value.ToString());
-			}
-			else if (value is bool)
-			{
-				builder.Append((bool)value ? "true" : "false");
-			}
-			else if (value is float)
-			{
-				WriteReal(builder, (float)value, ((float)value).ToString("R", CultureInfo.InvariantCulture));
-			}
-			else if (value is double)
-			{
-				WriteReal(builder, (double)value, ((double)value).ToString("R", CultureInfo.InvariantCulture));
-			}
-			else if (value is Enum)
-			{
-				builder.Append(System.Convert.ToInt64(value, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture));
-			}
-			else if (value is IConvertible && IsNumber((IConvertible)value))
-			{
-				builder.Append(((IConvertible)value).ToString(CultureInfo.InvariantCulture));
-			}
-			else if (value is IDictionary)
-			{
-				IDictionary dictionary = (IDictionary)value;
-				builder.Append('{');
-				bool first = true;
-				foreach (DictionaryEntry entry in dictionary)
-				{
-					if (!first)
-					{
-						builder.Append(',');
-					}
-					first = false;
-					WriteString(builder, System.Convert.ToString(entry.Key, CultureInfo.InvariantCulture));
-					builder.Append(':');
-					WriteValue(builder, entry.Value);
-				}
-				builder.Append('}');
-			}
-			else if (value is IEnumerable)
-			{
-				builder.Append('[');
-				bool first = true;
-				foreach (object item in (IEnumerable)value)
-				{
-					if (!first)
-					{
-						builder.Append(',');
-					}
-					first = false;
-					WriteValue(builder, item);
-				}
-				builder.Append(']');
-			}
-			else
-			{
-				WriteString(builder, value.ToString());
-			}
-		}
-
-		static bool IsNumber(IConvertible value)
-		{
-			switch (value.GetTypeCode())
-			{
-				case TypeCode.SByte:
-				case TypeCode.Byte:
-				case TypeCode.Int16:
-				case TypeCode.UInt16:
-				case TypeCode.Int32:
-				case TypeCode.UInt32:
-				case TypeCode.Int64:
-				case TypeCode.UInt64:
-				case TypeCode.Decimal:
-					return true;
-				default:
-					return false;
-			}
-		}
-
-		static void WriteReal(StringBuilder builder, double value, string text)
-		{
-			// JSON has no NaN or infinities.
-			if (double.IsNaN(value) || double.IsInfinity(value))
-			{
-				builder.Append("null");
-			}
-			else
-			{
-				builder.Append(text);
-			}
-		}
-
-		static void WriteString(StringBuilder builder, string text)
-		{
-			builder.Append('"');
-			foreach (char c in text)
-			{
-				switch (c)
-				{
-					case '"': builder.Append("\\\""); break;
-					case '\\': builder.Append("\\\\"); break;
-					case '\b': builder.Append("\\b"); break;
-					case '\f': builder.Append("\\f"); break;
-					case '\n': builder.Append("\\n"); break;
-					case '\r': builder.Append("\\r"); break;
-					case '\t': builder.Append("\\t"); break;
-					default:
-						if (c < ' ')
-						{
-							builder.Append("\\u");
-							builder.Append(((int)c).ToString("x4", CultureInfo.InvariantCulture));
-						}
-						else
-						{
-							builder.Append(c);
-						}
-						break;
-				}
-			}
-			builder.Append('"');
 		}
 	}
 }

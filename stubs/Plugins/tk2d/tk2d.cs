@@ -126,20 +126,8 @@ public class tk2dSpriteFromTexture : MonoBehaviour
 {
 	public Texture texture;
 
-	[SerializeField]
-	private Texture _builtTexture;
-
-	/// <summary>
-	/// The texture that the last ForceBuild built the sprite from (null before any).
-	/// </summary>
-	public Texture BuiltTexture
-	{
-		get { return _builtTexture; }
-	}
-
 	public void ForceBuild()
 	{
-		_builtTexture = texture;
 		tk2dBaseSprite sprite = GetComponent<tk2dBaseSprite>();
 		if (sprite != null)
 		{

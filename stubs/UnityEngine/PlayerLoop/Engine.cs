@@ -148,13 +148,15 @@ namespace UnityEngine
 				c.EngineEnable();
 				SendMessageTo(c, "OnEnable", null, false);
 			}
-			else if (!shouldEnable && c.m_EnabledState)
-			{
-				c.m_EnabledState = false;
-				SendMessageTo(c, "OnDisable", null, false);
-				c.EngineDisable();
-			}
+			else if (!shouldEnable && c.m_EnabledState) Disable(c);
 			if (!go.activeInHierarchy && c is MonoBehaviour mb) StopCoroutines(mb, co => true);
+		}
+
+		static void Disable(Component c)
+		{
+			c.m_EnabledState = false;
+			SendMessageTo(c, "OnDisable", null, false);
+			c.EngineDisable();
 		}
 
 		static void ReleaseHeld()
@@ -273,9 +275,8 @@ namespace UnityEngine
 
 		internal static void Destroy(Object obj)
 		{
-			if (!Object.Alive(obj)) return;
-			if (InFrame) { if (!PendingDestroy.Contains(obj)) PendingDestroy.Add(obj); }
-			else DestroyNow(obj);
+			// As in Unity, at the end of the frame; asked for between frames, at the start of the next.
+			if (Object.Alive(obj) && !PendingDestroy.Contains(obj)) PendingDestroy.Add(obj);
 		}
 
 		internal static void DestroyNow(Object obj)
@@ -295,19 +296,10 @@ namespace UnityEngine
 		static void DestroyGameObject(GameObject root)
 		{
 			List<GameObject> all = PreOrder(root);
-			foreach (GameObject go in all)
-			{
-				go.m_Destroying = true;
-				foreach (Component c in go.m_Components) if (c is MonoBehaviour mb) StopCoroutines(mb, co => true);
-			}
+			foreach (GameObject go in all) go.m_Destroying = true;
 			foreach (GameObject go in all)
 				foreach (Component c in go.m_Components.ToArray())
-					if (c.m_EnabledState)
-					{
-						c.m_EnabledState = false;
-						SendMessageTo(c, "OnDisable", null, false);
-						c.EngineDisable();
-					}
+					if (c.m_EnabledState) Disable(c);
 			foreach (GameObject go in all)
 				foreach (Component c in go.m_Components.ToArray())
 					if (c.m_Awoken && !c.m_Destroyed) SendMessageTo(c, "OnDestroy", null, false);
@@ -325,18 +317,13 @@ namespace UnityEngine
 		static void DestroyComponent(Component c)
 		{
 			c.m_Destroying = true;
-			if (c is MonoBehaviour mb) StopCoroutines(mb, co => true);
-			if (c.m_EnabledState)
-			{
-				c.m_EnabledState = false;
-				SendMessageTo(c, "OnDisable", null, false);
-				c.EngineDisable();
-			}
+			if (c.m_EnabledState) Disable(c);
 			if (c.m_Awoken) SendMessageTo(c, "OnDestroy", null, false);
 			Forget(c);
 			c.m_GameObject.m_Components.Remove(c);
 		}
 
+		/// <summary>Takes a destroyed component out of the loop; its coroutines end here (also those started by its OnDisable/OnDestroy).</summary>
 		static void Forget(Component c)
 		{
 			c.m_Destroyed = true;
@@ -393,20 +380,13 @@ namespace UnityEngine
 		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
 		{
 			if (!Object.Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-			if (original is GameObject go) return CloneGameObject(go, position, rotation);
+			if (original is GameObject go) return CloneGameObject(go, position, rotation, out _);
 			if (original is Component comp)
 			{
-				Dictionary<object, object> map;
-				GameObject clone = CloneGameObject(comp.gameObject, position, rotation, out map);
+				CloneGameObject(comp.gameObject, position, rotation, out Dictionary<object, object> map);
 				return (Object)map[comp];
 			}
 			return CloneAsset(original);
-		}
-
-		static GameObject CloneGameObject(GameObject src, Vector3? position, Quaternion? rotation)
-		{
-			Dictionary<object, object> map;
-			return CloneGameObject(src, position, rotation, out map);
 		}
 
 		static GameObject CloneGameObject(GameObject src, Vector3? position, Quaternion? rotation, out Dictionary<object, object> map)
@@ -518,7 +498,7 @@ namespace UnityEngine
 					if (f.IsInitOnly || f.IsNotSerialized) continue;
 					if (!f.IsPublic && f.GetCustomAttribute(typeof(SerializeField)) == null) continue;
 					if (!IsSerializable(f.FieldType, 0)) continue;
-					f.SetValue(dst, CopyValue(f.GetValue(src), f.FieldType, map, depth));
+					f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
 				}
 			}
 		}
@@ -532,22 +512,33 @@ namespace UnityEngine
 		{
 			if (v == null) return null;
 			if (v is Object) return Remap(v, map);
+			if (TryCopyList(v, e => CopyEngineValue(e, map), out object list)) return list;
+			Type t = v.GetType();
+			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>))
+				return Activator.CreateInstance(t, v);
+			return v;
+		}
+
+		/// <summary>A new one-dimensional array or List with each element copied by <paramref name="copy"/>; false for anything else.</summary>
+		static bool TryCopyList(object v, Func<object, object> copy, out object result)
+		{
 			if (v is Array a && a.Rank == 1)
 			{
 				Array n = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
-				for (int i = 0; i < a.Length; i++) n.SetValue(CopyEngineValue(a.GetValue(i), map), i);
-				return n;
+				for (int i = 0; i < a.Length; i++) n.SetValue(copy(a.GetValue(i)), i);
+				result = n;
+				return true;
 			}
 			Type t = v.GetType();
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
 			{
-				IList n = (IList)Activator.CreateInstance(t);
-				foreach (object e in (IList)v) n.Add(CopyEngineValue(e, map));
-				return n;
+				IList l = (IList)Activator.CreateInstance(t);
+				foreach (object e in (IList)v) l.Add(copy(e));
+				result = l;
+				return true;
 			}
-			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>))
-				return Activator.CreateInstance(t, v);
-			return v;
+			result = null;
+			return false;
 		}
 
 		static bool IsSerializable(Type t, int depth)
@@ -574,27 +565,14 @@ namespace UnityEngine
 			return IsSerializable(e, depth + 1);
 		}
 
-		static object CopyValue(object v, Type declared, Dictionary<object, object> map, int depth)
+		static object CopyValue(object v, Dictionary<object, object> map, int depth)
 		{
 			if (v == null) return null;
 			if (v is Object) return Remap(v, map);
 			Type t = v.GetType();
 			if (t.IsPrimitive || t.IsEnum || v is string) return v;
 			if (t.IsValueType && IsEngineType(t)) return v;
-			if (v is Array a)
-			{
-				Type et = t.GetElementType();
-				Array n = Array.CreateInstance(et, a.Length);
-				for (int i = 0; i < a.Length; i++) n.SetValue(CopyValue(a.GetValue(i), et, map, depth), i);
-				return n;
-			}
-			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
-			{
-				Type et = t.GetGenericArguments()[0];
-				IList n = (IList)Activator.CreateInstance(t);
-				foreach (object e in (IList)v) n.Add(CopyValue(e, et, map, depth));
-				return n;
-			}
+			if (TryCopyList(v, e => CopyValue(e, map, depth), out object list)) return list;
 			if (depth >= 10) return null;
 			object copy;
 			if (t.IsValueType) copy = Activator.CreateInstance(t);
@@ -714,6 +692,7 @@ namespace UnityEngine
 			try
 			{
 				Time.Advance(deltaTime);
+				FlushDestroys();
 
 				foreach (MonoBehaviour mb in Behaviours.ToArray())
 				{
@@ -753,8 +732,6 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			InFrame = false;
-			PendingDestroy.Clear();
-			PendingLevel = null;
 			HoldDepth = 0;
 			AssetDepth = 0;
 			Held.Clear();

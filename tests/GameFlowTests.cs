@@ -39,8 +39,7 @@ namespace Tests
 		[Fact]
 		public void TitleStartsServicesMenuMusicAndAsksBeforeQuitting()
 		{
-			Application.LoadLevel(GameScenes.TITLE);
-			EngineHost.Frame();
+			Title();
 			Assert.Contains("Log: FlurryHelper.Init: analytics session started", EngineHost.Logs);
 			Assert.NotNull(GameManager.Instance.GetComponent<ServerPushManager>());
 			Assert.NotNull(GameObject.Find("PanelTitleMenu"));
@@ -272,8 +271,7 @@ namespace Tests
 				theNew.TutorialText = theNew.gameObject.AddComponent<Dynamic3DText>();
 				return theNew;
 			}));
-			Application.LoadLevel(GameScenes.TITLE);
-			EngineHost.Frame();
+			Title();
 			int theCalls = 0;
 			SyreVik.Ranking.TutorialPanel.ShowTutorial(() => theCalls++);
 			Do("click RankingTutorial OnClick");

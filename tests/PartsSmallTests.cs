@@ -92,8 +92,7 @@ namespace Tests
 		[Fact]
 		public void UIManagerShowsTitleMenuOnAnchor()
 		{
-			Application.LoadLevel("Title");
-			EngineHost.Frame();
+			Title();
 			UIManager theUI = GameManager.GetFramework<UIManager>();
 			const string MENU = "Title/PanelTitleMenu";
 			UIBasePanel theMenu = theUI.GetPanel(MENU);
@@ -199,8 +198,7 @@ namespace Tests
 		[Fact]
 		public void TitleGoesToTheNextSceneAfterItsFade()
 		{
-			Application.LoadLevel("Title");
-			EngineHost.Frame();
+			Title();
 			EntryPointHelper.SendEvent(EntryEvent.UI_GO_NEXT_SCENE, "StageSelectScene");
 			RunUntil(() => Application.loadedLevelName == "StageSelectScene");
 			Assert.Null(Find<TitleEntryPoint>());

@@ -27,7 +27,7 @@ namespace Tests
 		[Fact]
 		public void TitlePauseSchedulesNotificationAndResumeCancels()
 		{
-			ServicesTests.Title();
+			Title();
 			EngineHost.DeviceCalls.Clear();
 			Do("pause");
 			Assert.Matches(@"UnityLocalNotification\.startNotification\(The bookcase is waiting for you\..*, 172(79\d[\d.]*|800)\)$", EngineHost.DeviceCalls.Single());
@@ -54,7 +54,7 @@ namespace Tests
 			IMobileSettings.AndroidMediaId = "M";
 			IMobileSettings.AndroidWallSpotId = "W";
 			IMobileSettings.AndroidIconSpotId = "I";
-			ServicesTests.Title();
+			Title();
 			const string AD = "Log: IMobileSdkAdsUnityPlugin.";
 			string[] theAds = EngineHost.Logs.Where(x => x.StartsWith(AD)).Select(x => x.Substring(AD.Length)).ToArray();
 			Assert.Equal(new[] { "registerFullScreen(P, M, W)", "start(W)", "registerInline(P, M, I)", "start(I)" }, theAds);
@@ -99,7 +99,7 @@ namespace Tests
 		[Fact]
 		public void MessageBoxAnswersOnlyTheLastDialog()
 		{
-			ServicesTests.Title();
+			Title();
 			List<object> theAnswers = new List<object>();
 			MessageBox.ShowMessage("T", "M", () => theAnswers.Add("ok"));
 			MessageBox theBox = Find<MessageBox>();
@@ -120,7 +120,7 @@ namespace Tests
 		[Fact]
 		public void CanvasMakesPanelOnceAndShowsItLast()
 		{
-			ServicesTests.Title();
+			Title();
 			CanvasControl theCanvas = CanvasControl.Instance;
 			MessageBox.ShowMessage("T", "M", null);
 			new GameObject("Other").transform.SetParent(theCanvas.transform, false);

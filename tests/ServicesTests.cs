@@ -18,12 +18,6 @@ namespace Tests
 	/// <summary>Ranking, collection, audio, localisation and NetworkProxy.</summary>
 	public class ServicesTests : TestHost
 	{
-		internal static void Title()
-		{
-			Application.LoadLevel(GameScenes.TITLE);
-			EngineHost.Frame();
-		}
-
 		static T Get<T>() where T : GameFramework { return GameManager.GetFramework<T>(); }
 
 		static void Post(string inName, double inTime, string inStage)

@@ -77,6 +77,13 @@ namespace Tests
 			return UnityEngine.Object.FindObjectOfType<T>();
 		}
 
+		/// <summary>Loads the Title scene through the example and runs its first frame.</summary>
+		protected static void Title()
+		{
+			Application.LoadLevel(GameScenes.TITLE);
+			EngineHost.Frame();
+		}
+
 		/// <summary>Starts a stage with the tutorial already seen, and runs the countdown.</summary>
 		protected static BookcaseControl StartStage(string inStageID)
 		{

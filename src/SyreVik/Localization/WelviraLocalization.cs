@@ -31,12 +31,10 @@ namespace SyreVik.Localization
 
 		private WelviraLocalization()
 		{
-			string theLanguage = Application.systemLanguage.ToString();
-			if (Resources.Load(LOCALIZATION_PATH + theLanguage) == null)
+			if (!Load(Application.systemLanguage.ToString()))
 			{
-				theLanguage = WelviraLanguageKey.ENGLISH;
+				Load(WelviraLanguageKey.ENGLISH);
 			}
-			currentLanguage = theLanguage;
 		}
 
 		/// <summary>
@@ -48,19 +46,30 @@ namespace SyreVik.Localization
 			get { return mLanguage; }
 			set
 			{
-				TextAsset theAsset = Resources.Load(LOCALIZATION_PATH + value) as TextAsset;
-				if (theAsset == null)
+				if (!Load(value))
 				{
 					Debug.LogError("WelviraLocalization: no texts for " + value);
-					return;
-				}
-				mLanguage = value;
-				mTexts = new ByteReader(theAsset).ReadDictionary();
-				foreach (WelviraLocalizeObject theListener in mListeners.ToArray())
-				{
-					theListener.OnLanguageChanged(value);
 				}
 			}
+		}
+
+		/// <summary>
+		/// False, with nothing changed, when the language has no file.
+		/// </summary>
+		private bool Load(string inLanguage)
+		{
+			TextAsset theAsset = Resources.Load(LOCALIZATION_PATH + inLanguage) as TextAsset;
+			if (theAsset == null)
+			{
+				return false;
+			}
+			mLanguage = inLanguage;
+			mTexts = new ByteReader(theAsset).ReadDictionary();
+			foreach (WelviraLocalizeObject theListener in mListeners.ToArray())
+			{
+				theListener.OnLanguageChanged(inLanguage);
+			}
+			return true;
 		}
 
 		/// <summary>

@@ -57,8 +57,7 @@ namespace Tests
 			Assert.Equal(0.3f, theStages.DataMaps["4"].ReverseRate);
 			Assert.Equal(7, theStages.Datas.Count);
 			List<List<string>> theRows = FileReader.GetDataFromFile("StageSetting");
-			Assert.Equal(new[] { "1", "6" }, theRows.Select(x => x[0]).Where(x => x == "1" || x == "6"));
-			Assert.Equal(6, theRows.Count);
+			Assert.Equal(new[] { "1", "2", "3", "4", "5", "6", "7" }, theRows.Select(x => x[0]));
 			Assert.Equal(7, theRows[0].Count);
 		}
 
@@ -150,9 +149,9 @@ namespace Tests
 			Vector3 theCentre = new Vector3(1, 2, 3);
 			List<GizmoRecord> theLines = Draw(GizmosAid.EDrawType.Circle);
 			Assert.Equal(32, theLines.Count);
-			Assert.All(theLines, x => Assert.Equal(2f, Vector3.Distance(x.From, theCentre), 3));
+			Assert.All(theLines, x => Assert.Equal(2f, (x.From - theCentre).magnitude, 3));
 			Assert.All(theLines, x => Assert.Equal(3f, x.To.z, 3));
-			Assert.True(Vector3.Distance(theLines[0].From, theLines[31].To) < 1e-4);
+			Assert.True((theLines[0].From - theLines[31].To).magnitude < 1e-4);
 		}
 
 		[Fact]
@@ -164,7 +163,7 @@ namespace Tests
 			Assert.Equal(4, Draw(GizmosAid.EDrawType.Plane, x => x.HeightGrid = 0).Count);
 			List<GizmoRecord> theCross = Draw(GizmosAid.EDrawType.Cross);
 			Assert.Equal(2, theCross.Count);
-			Assert.All(theCross, x => Assert.Equal((4f, 3f, 3f), (Vector3.Distance(x.From, x.To), x.From.z, x.To.z)));
+			Assert.All(theCross, x => Assert.Equal((4f, 3f, 3f), ((x.From - x.To).magnitude, x.From.z, x.To.z)));
 		}
 	}
 }

@@ -36,9 +36,9 @@ namespace SyreVik.Util
 
 
 			var row = new List<List<string>> ();
-			// Skips the first line and the last line, so a file with fewer than three lines yields
+			// Skips the first line (the header), so a file with fewer than two lines yields
 			// an empty list.
-			for (int i = 1; i < linesList.Count - 1; ++i) {
+			for (int i = 1; i < linesList.Count; ++i) {
 				var lineStr = linesList [i];
 				// Plain comma split with no quoting, so a field containing a comma becomes two
 				// items.

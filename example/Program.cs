@@ -61,7 +61,7 @@ namespace Example
 
 	public static class Commands
 	{
-		public const string HELP = "commands: wait <s> | press <x> <y> | move <x> <y> | release | key escape | click <object> <method> | type <text> | pause | resume | panel <path> | show | quit\n";
+		public const string HELP = "commands: wait <s> | press <x> <y> | move <x> <y> | release | key escape | click <object> <method> | type <text> | pause | resume | panel <path> | next <scene> | show | quit\n";
 
 		static float Number(string inText)
 		{
@@ -102,6 +102,7 @@ namespace Example
 				case "pause": EngineHost.SendApplicationPause(true); break;
 				case "resume": EngineHost.SendApplicationPause(false); break;
 				case "panel": GameManager.GetFramework<UIManager>().ShowPanel(theWords[1], "AnchorCenter"); break;
+				case "next": EntryPointHelper.SendEvent(EntryEvent.UI_GO_NEXT_SCENE, theWords[1]); break;
 				case "show": return Show();
 				default: return HELP;
 				}

@@ -121,7 +121,6 @@ namespace Example
 		static Camera MakeCamera(string inName, Vector3 inPosition, string inTag)
 		{
 			Camera theCamera = Add<Camera>(inName, null, inPosition);
-			theCamera.orthographic = true;
 			theCamera.orthographicSize = 5;
 			theCamera.gameObject.tag = inTag;
 			return theCamera;

@@ -181,7 +181,7 @@ namespace Tests
 			ShowResult();
 			ShowResult();
 			Assert.Null(Box);
-			Assert.Equal(2, PlayerPrefs.GetInt("RATING_CHECK_BEST_COUNT"));
+			Assert.Equal(2, PlayerPrefs.GetInt("RATING_CHECK_BEST_COUNT", 0));
 			ShowResult();
 			Assert.Equal(Text("RATING_MSG"), Box.Message.text);
 			Do("click MessageBox OnCancel");
@@ -251,10 +251,10 @@ namespace Tests
 			Assert.True(Hud.IsFinish);
 			Do("click TutorialPanel OnClick");
 			Assert.Equal(("tutorial_2", Text("TUTORIAL_2")), (thePanel.Sprite.texture.name, thePanel.TutorialText.Text));
-			Assert.Equal(0, PlayerPrefs.GetInt("IsSeeTutorial"));
+			Assert.Equal(0, PlayerPrefs.GetInt("IsSeeTutorial", 0));
 			Do("key escape");
 			Assert.False(thePanel.gameObject.activeSelf);
-			Assert.Equal(1, PlayerPrefs.GetInt("IsSeeTutorial"));
+			Assert.Equal(1, PlayerPrefs.GetInt("IsSeeTutorial", 0));
 			Assert.True(Hud.StartAnimationSprite.gameObject.activeSelf);
 			EngineHost.Run(4);
 			Assert.False(Hud.IsFinish);

@@ -69,7 +69,7 @@ namespace Tests
 		[Fact]
 		public void PixelateSoundListenerPlaysGetItemOnChannel11()
 		{
-			new GameObject("Main").AddComponent<Camera>().tag = "MainCamera";
+			new GameObject("Main") { tag = "MainCamera" }.AddComponent<Camera>();
 			new GameObject("L").AddComponent<PixelateSoundListener>().OnAnimationEnd();
 			AudioPlayer thePlayer = GameManager.GetFramework<AudioPlayer>();
 			Assert.Equal(12, thePlayer.SoundAudioSources.Count);
@@ -153,8 +153,8 @@ namespace Tests
 			UserManager theUser = GameManager.GetFramework<UserManager>();
 			Assert.Equal("", theUser.GetName());
 			theUser.SetName("Ann & Bo");
-			Assert.Equal(WWW.EscapeURL("Ann & Bo"), PlayerPrefs.GetString("Name"));
-			Assert.NotEqual("Ann & Bo", PlayerPrefs.GetString("Name"));
+			Assert.Equal(WWW.EscapeURL("Ann & Bo"), PlayerPrefs.GetString("Name", string.Empty));
+			Assert.NotEqual("Ann & Bo", PlayerPrefs.GetString("Name", string.Empty));
 			Assert.Equal("Ann & Bo", theUser.GetName());
 			Assert.Null(theUser.GetID("3"));
 			theUser.SetID("3", "abc");

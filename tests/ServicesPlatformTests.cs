@@ -127,7 +127,7 @@ namespace Tests
 			MessageBox.ShowMessage("T", "M", null);
 			MessageBox theBox = theCanvas.GetPanel<MessageBox>(MessageBox.Name);
 			Assert.Single(UnityEngine.Object.FindObjectsOfType<MessageBox>());
-			Assert.Equal(theCanvas.transform.childCount - 1, theBox.transform.GetSiblingIndex());
+			Assert.Same(theBox.transform, theCanvas.transform.Cast<Transform>().Last());
 			Assert.Null(theCanvas.ShowPanel<MessageBox>("UIPrefabs/NoSuchPanel"));
 			Assert.Null(theCanvas.GetPanel<CanvasControl>(MessageBox.Name));
 		}

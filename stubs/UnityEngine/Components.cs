@@ -15,7 +15,6 @@ namespace UnityEngine
 		public Transform transform { get { return (object)m_GameObject == null ? null : m_GameObject.m_Transform; } }
 		internal override string GetName() { return (object)m_GameObject == null ? string.Empty : m_GameObject.name; }
 		internal override void SetName(string value) { if ((object)m_GameObject != null) m_GameObject.name = value; }
-		public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
 
 		/// <summary>The old shortcut to the Renderer on the same object.</summary>
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -50,10 +49,9 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
+		public Coroutine StartCoroutine(string methodName)
 		{
-			IEnumerator routine = Engine.InvokeForRoutine(this, methodName, value);
+			IEnumerator routine = Engine.InvokeForRoutine(this, methodName);
 			if (routine == null) return null;
 			return Engine.StartCoroutine(this, routine, methodName);
 		}

@@ -76,21 +76,6 @@ namespace UnityEngine
 		// ---- finding ----
 		public static GameObject Find(string name)
 		{
-			if (name == null) return null;
-			if (name.Contains("/"))
-			{
-				string path = name.TrimStart('/');
-				int slash = path.IndexOf('/');
-				string rootName = slash < 0 ? path : path.Substring(0, slash);
-				foreach (GameObject go in Engine.SceneGameObjects())
-				{
-					if ((object)go.m_Transform.m_Parent != null || go.name != rootName || !go.activeInHierarchy) continue;
-					if (slash < 0) return go;
-					Transform t = go.m_Transform.Find(path.Substring(slash + 1));
-					if ((object)t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-				}
-				return null;
-			}
 			foreach (GameObject go in Engine.SceneGameObjects())
 				if (go.name == name && go.activeInHierarchy) return go;
 			return null;

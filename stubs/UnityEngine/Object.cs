@@ -100,7 +100,6 @@ namespace UnityEngine
 				return Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
 			}
 		}
-		public override string ToString() { return text; }
 	}
 
 	// ---- attributes ----

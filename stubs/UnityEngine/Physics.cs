@@ -16,15 +16,14 @@ namespace UnityEngine
 
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 offset;
 		public Vector2 size = Vector2.one;
-		/// <summary>World box: position + offset * lossyScale, size * lossyScale (no rotation).</summary>
+		/// <summary>World box: centred on the position, size * lossyScale (no rotation).</summary>
 		public override Bounds bounds
 		{
 			get
 			{
 				Vector3 p = transform.position, s = transform.lossyScale;
-				return new Bounds(new Vector3(p.x + offset.x * s.x, p.y + offset.y * s.y, p.z), new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), 0f));
+				return new Bounds(p, new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), 0f));
 			}
 		}
 	}
@@ -62,9 +61,8 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
-		public override Bounds bounds { get { return MeshFilter.WorldBounds(new Bounds(center, size), transform); } }
+		public override Bounds bounds { get { return MeshFilter.WorldBounds(new Bounds(Vector3.zero, size), transform); } }
 	}
 
 	public class MeshCollider : Collider

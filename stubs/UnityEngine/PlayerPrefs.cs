@@ -83,7 +83,6 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, 'i', value.ToString(CultureInfo.InvariantCulture)); }
-		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue)
 		{
 			return TryGet(key, 'i', out string s) && int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : defaultValue;
@@ -94,8 +93,6 @@ namespace UnityEngine
 			return TryGet(key, 'f', out string s) && float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : defaultValue;
 		}
 		public static void SetString(string key, string value) { Set(key, 's', value ?? string.Empty); }
-		public static string GetString(string key) { return GetString(key, string.Empty); }
 		public static string GetString(string key, string defaultValue) { return TryGet(key, 's', out string s) ? s : defaultValue; }
-		public static void DeleteAll() { Ensure(); s_Values.Clear(); Write(); }
 	}
 }

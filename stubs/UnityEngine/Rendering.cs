@@ -198,7 +198,6 @@ namespace UnityEngine
 		public float pitch = 1f;
 		public float volume = 1f;
 		public bool loop;
-		public bool playOnAwake = true;
 		bool m_Playing;
 		double m_End;
 
@@ -212,11 +211,9 @@ namespace UnityEngine
 			m_End = Time.s_UnscaledTime + clip.length;
 			if (!mute) EngineHost.PlayedClips.Add(clip.name);
 		}
-		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null && !mute) EngineHost.PlayedClips.Add(clip.name); }
+		public void PlayOneShot(AudioClip clip) { if (clip != null && !mute) EngineHost.PlayedClips.Add(clip.name); }
 		public void Stop() { m_Playing = false; }
 
-		internal override void EngineEnable() { if (playOnAwake && clip != null) Play(); }
 		internal override void EngineDisable() { m_Playing = false; }
 	}
 
@@ -230,7 +227,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 
 		float UnitsPerPixel { get { return 2f * orthographicSize / Screen.height; } }
@@ -266,7 +262,7 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get { return EngineHost.s_ScreenWidth; } }
-		public static int height { get { return EngineHost.s_ScreenHeight; } }
+		public static int width { get { return 1280; } }
+		public static int height { get { return 720; } }
 	}
 }

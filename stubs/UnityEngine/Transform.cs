@@ -82,7 +82,6 @@ namespace UnityEngine
 			}
 		}
 		public int childCount { get { return m_Children.Count; } }
-		public int GetSiblingIndex() { return (object)m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this); }
 		public void SetSiblingIndex(int index)
 		{
 			if ((object)m_Parent == null) return;
@@ -91,22 +90,6 @@ namespace UnityEngine
 			l.Insert(Mathf.Clamp(index, 0, l.Count), this);
 		}
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
-		/// <summary>A direct child by name, or a path of names separated by '/'.</summary>
-		public Transform Find(string name)
-		{
-			Transform cur = this;
-			foreach (string part in name.Split('/'))
-			{
-				if (part.Length == 0) continue;
-				Transform next = null;
-				foreach (Transform c in cur.m_Children)
-					if (!c.m_Destroyed && c.name == part) { next = c; break; }
-				if ((object)next == null) return null;
-				cur = next;
-			}
-			return cur;
-		}
 
 		public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
 	}

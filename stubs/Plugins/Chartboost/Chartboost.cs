@@ -29,8 +29,6 @@ namespace ChartboostSDK
 	/// </summary>
 	public enum CBImpressionError
 	{
-		Internal,
-		NoAdFound
 	}
 
 	public static class Chartboost

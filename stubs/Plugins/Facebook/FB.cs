@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK (sign-in and Graph API): not rebuilt; it answers from a test user that a test or the example sets, and is logged out otherwise.
+// Stand-in for the Facebook SDK (sign-in and Graph API): not rebuilt; it answers from a test user that only a test's own call sets, and is logged out otherwise.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -32,8 +32,8 @@ public class FBResult
 public static class FB
 {
 	/// <summary>
-	/// The account that the device would sign in with (not part of the SDK; set by tests and the
-	/// example).
+	/// The account that the device would sign in with (not part of the SDK; set only by a test's
+	/// own call).
 	/// </summary>
 	public class User
 	{

@@ -3,7 +3,6 @@ namespace GoogleMobileAds.Api
 {
 	public enum AdPosition
 	{
-		Top,
 		Bottom
 	}
 }

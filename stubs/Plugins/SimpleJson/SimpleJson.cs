@@ -7,25 +7,16 @@ namespace SimpleJson
 {
 	/// <summary>
 	/// A JSON object: names to values (JsonObject, JsonArray, string, long, double, bool or null).
-	/// ToString gives its JSON.
 	/// </summary>
 	public class JsonObject : Dictionary<string, object>
 	{
-		public override string ToString()
-		{
-			return SimpleJson.SerializeObject(this);
-		}
 	}
 
 	/// <summary>
-	/// A JSON array. ToString gives its JSON.
+	/// A JSON array.
 	/// </summary>
 	public class JsonArray : List<object>
 	{
-		public override string ToString()
-		{
-			return SimpleJson.SerializeObject(this);
-		}
 	}
 
 	public static class SimpleJson

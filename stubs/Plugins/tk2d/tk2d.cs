@@ -55,7 +55,6 @@ public class tk2dBaseSprite : MonoBehaviour
 	public int SortingOrder
 	{
 		get { return _sortingOrder; }
-		set { _sortingOrder = value; }
 	}
 
 	/// <summary>

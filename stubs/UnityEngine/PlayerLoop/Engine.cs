@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -219,13 +218,7 @@ namespace UnityEngine
 			if (ps.Length == 1)
 			{
 				Type pt = ps[0].ParameterType;
-				object a = arg;
-				if (a == null && pt.IsValueType) a = Activator.CreateInstance(pt);
-				else if (a != null && !pt.IsInstanceOfType(a))
-				{
-					try { a = Convert.ChangeType(a, pt); } catch (Exception) { }
-				}
-				args = new[] { a };
+				args = new[] { arg == null && pt.IsValueType ? Activator.CreateInstance(pt) : arg };
 			}
 			try
 			{
@@ -247,10 +240,9 @@ namespace UnityEngine
 			return found;
 		}
 
-		internal static IEnumerator InvokeForRoutine(MonoBehaviour mb, string name, object arg)
+		internal static IEnumerator InvokeForRoutine(MonoBehaviour mb, string name)
 		{
-			MethodInfo[] methods = FindMethods(mb.GetType(), name);
-			MethodInfo m = methods.Length == 0 ? null : Choose(methods, arg, arg != null);
+			MethodInfo m = Array.Find(FindMethods(mb.GetType(), name), x => x.GetParameters().Length == 0);
 			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
 			{
 				Debug.LogError("Coroutine '" + name + "' couldn't be started!");
@@ -258,7 +250,7 @@ namespace UnityEngine
 			}
 			try
 			{
-				return (IEnumerator)m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { arg } : null);
+				return (IEnumerator)m.Invoke(mb, null);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); return null; }
 		}
@@ -451,19 +443,14 @@ namespace UnityEngine
 				copy.NewInstanceId();
 				copy.m_Destroyed = false;
 				copy.m_Destroying = false;
-				CopyFields(original, copy, type, typeof(Object), new Dictionary<object, object>(ReferenceEqualityComparer.Instance), true, 0);
+				CopyFields(original, copy, type, typeof(Object), new Dictionary<object, object>(ReferenceEqualityComparer.Instance), true);
 			}
 			else
 			{
 				copy = (Object)Activator.CreateInstance(type, true);
-				CopyFields(original, copy, type, typeof(Object), new Dictionary<object, object>(ReferenceEqualityComparer.Instance), false, 0);
+				CopyFields(original, copy, type, typeof(Object), new Dictionary<object, object>(ReferenceEqualityComparer.Instance), false);
 			}
 			copy.name = original.name + "(Clone)";
-			if (copy is ScriptableObject)
-			{
-				SendMessageTo(copy, "Awake", null, false);
-				SendMessageTo(copy, "OnEnable", null, false);
-			}
 			return copy;
 		}
 
@@ -477,12 +464,12 @@ namespace UnityEngine
 			Type type = src.GetType();
 			if (src is Behaviour b) ((Behaviour)dst).m_EnabledFlag = b.m_EnabledFlag;
 			Type stop = src is MonoBehaviour ? typeof(MonoBehaviour) : src is Behaviour ? typeof(Behaviour) : typeof(Component);
-			CopyFields(src, dst, type, stop, map, IsEngineType(type), 0);
+			CopyFields(src, dst, type, stop, map, IsEngineType(type));
 		}
 
 		/// <summary>Copies the fields declared from <paramref name="type"/> down to (not including) <paramref name="stop"/>.
 		/// Engine types: all fields. Other types: what Unity serializes.</summary>
-		static void CopyFields(object src, object dst, Type type, Type stop, Dictionary<object, object> map, bool engine, int depth)
+		static void CopyFields(object src, object dst, Type type, Type stop, Dictionary<object, object> map, bool engine)
 		{
 			for (Type t = type; t != null && t != stop && t != typeof(object); t = t.BaseType)
 			{
@@ -497,8 +484,8 @@ namespace UnityEngine
 					}
 					if (f.IsInitOnly || f.IsNotSerialized) continue;
 					if (!f.IsPublic && f.GetCustomAttribute(typeof(SerializeField)) == null) continue;
-					if (!IsSerializable(f.FieldType, 0)) continue;
-					f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
+					if (!IsSerializable(f.FieldType)) continue;
+					f.SetValue(dst, CopyValue(f.GetValue(src), map));
 				}
 			}
 		}
@@ -513,9 +500,6 @@ namespace UnityEngine
 			if (v == null) return null;
 			if (v is Object) return Remap(v, map);
 			if (TryCopyList(v, e => CopyEngineValue(e, map), out object list)) return list;
-			Type t = v.GetType();
-			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>))
-				return Activator.CreateInstance(t, v);
 			return v;
 		}
 
@@ -541,45 +525,27 @@ namespace UnityEngine
 			return false;
 		}
 
-		static bool IsSerializable(Type t, int depth)
+		/// <summary>The field types whose values a clone copies: no nested objects of the game's own classes (none are serializable).</summary>
+		static bool IsSerializable(Type t)
 		{
-			if (depth > 2) return false;
 			if (t.IsPrimitive || t.IsEnum || t == typeof(string)) return true;
 			if (typeof(Object).IsAssignableFrom(t)) return true;
 			if (t.IsValueType && IsEngineType(t)) return true;
-			if (t.IsArray) return t.GetArrayRank() == 1 && !t.GetElementType().IsArray && IsElementSerializable(t.GetElementType(), depth);
-			if (t.IsGenericType)
-			{
-				if (t.GetGenericTypeDefinition() != typeof(List<>)) return false;
-				return IsElementSerializable(t.GetGenericArguments()[0], depth);
-			}
-			if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t.IsAbstract || t.IsPointer) return false;
-			if (t.Namespace != null && t.Namespace.StartsWith("System")) return false;
-			if (IsEngineType(t)) return false;
-			return t.IsSerializable;
+			if (t.IsArray) return t.GetArrayRank() == 1 && IsElementSerializable(t.GetElementType());
+			return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && IsElementSerializable(t.GetGenericArguments()[0]);
 		}
 
-		static bool IsElementSerializable(Type e, int depth)
+		static bool IsElementSerializable(Type e)
 		{
-			if (e.IsArray || (e.IsGenericType && e.GetGenericTypeDefinition() == typeof(List<>))) return false;
-			return IsSerializable(e, depth + 1);
+			return !e.IsArray && !(e.IsGenericType && e.GetGenericTypeDefinition() == typeof(List<>)) && IsSerializable(e);
 		}
 
-		static object CopyValue(object v, Dictionary<object, object> map, int depth)
+		/// <summary>Object references go to their clones, lists are copied, plain values stay.</summary>
+		static object CopyValue(object v, Dictionary<object, object> map)
 		{
-			if (v == null) return null;
 			if (v is Object) return Remap(v, map);
-			Type t = v.GetType();
-			if (t.IsPrimitive || t.IsEnum || v is string) return v;
-			if (t.IsValueType && IsEngineType(t)) return v;
-			if (TryCopyList(v, e => CopyValue(e, map, depth), out object list)) return list;
-			if (depth >= 10) return null;
-			object copy;
-			if (t.IsValueType) copy = Activator.CreateInstance(t);
-			else if (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null) copy = Activator.CreateInstance(t, true);
-			else copy = RuntimeHelpers.GetUninitializedObject(t);
-			CopyFields(v, copy, t, typeof(object), map, false, depth + 1);
-			return copy;
+			if (v != null && TryCopyList(v, e => CopyValue(e, map), out object list)) return list;
+			return v;
 		}
 
 		// ================= coroutines =================

@@ -12,7 +12,6 @@ namespace UnityEngine
 		public Vector3 To;
 		public float Radius;
 		public Color Color;
-		public override string ToString() { return Kind == "Line" ? "Line " + From + " " + To : "Sphere " + From + " r=" + Radius; }
 	}
 
 	/// <summary>The host's side of the engine: runs frames, feeds input, holds registered assets and scenes, records what happened.</summary>
@@ -26,7 +25,6 @@ namespace UnityEngine
 		public static SystemLanguage SystemLanguage { get; set; } = SystemLanguage.English;
 		public static bool QuitRequested { get; internal set; }
 		public static string OpenedURL { get; internal set; }
-		internal static int s_ScreenWidth = 1280, s_ScreenHeight = 720;
 		static readonly object s_LogLock = new object();
 
 		public static string PlayerPrefsFile
@@ -35,14 +33,12 @@ namespace UnityEngine
 			set { PlayerPrefs.UseFile(value); }
 		}
 
-		/// <summary>Destroys every object, forgets assets, scenes, coroutines and pending loads; resets input, time, screen, language and the records.</summary>
+		/// <summary>Destroys every object, forgets assets, scenes, coroutines and pending loads; resets input, time, language and the records.</summary>
 		public static void Reset()
 		{
 			Engine.Reset();
 			Input.Reset();
 			Time.Reset();
-			s_ScreenWidth = 1280;
-			s_ScreenHeight = 720;
 			SystemLanguage = SystemLanguage.English;
 			QuitRequested = false;
 			OpenedURL = null;
@@ -96,7 +92,6 @@ namespace UnityEngine
 			else Engine.Scenes.Add(new KeyValuePair<string, Action>(name, build));
 		}
 
-		public static void SetScreenSize(int width, int height) { s_ScreenWidth = width; s_ScreenHeight = height; }
 
 		public static void SendApplicationPause(bool paused) { Engine.SendToAll("OnApplicationPause", paused, true); }
 

@@ -479,7 +479,7 @@ namespace UnityEngine
 					if (f.IsLiteral) continue;
 					if (engineLevel)
 					{
-						f.SetValue(dst, CopyEngineValue(f.GetValue(src), map));
+						f.SetValue(dst, CopyValue(f.GetValue(src), map));
 						continue;
 					}
 					if (f.IsInitOnly || f.IsNotSerialized) continue;
@@ -493,14 +493,6 @@ namespace UnityEngine
 		static object Remap(object o, Dictionary<object, object> map)
 		{
 			return o != null && map.TryGetValue(o, out object clone) ? clone : o;
-		}
-
-		static object CopyEngineValue(object v, Dictionary<object, object> map)
-		{
-			if (v == null) return null;
-			if (v is Object) return Remap(v, map);
-			if (TryCopyList(v, e => CopyEngineValue(e, map), out object list)) return list;
-			return v;
 		}
 
 		/// <summary>A new one-dimensional array or List with each element copied by <paramref name="copy"/>; false for anything else.</summary>

@@ -269,7 +269,8 @@ public class BookcaseControl : MonoBehaviour {
 			return;
 		}
 
-		if(m_SelectBook != null){
+		// A pushed set glides into its slot; the hand no longer drags it.
+		if(m_SelectBook != null && !IsLock){
 			ProcessBookMoveAway();
 		}
 	}

@@ -9,6 +9,8 @@ public class CameraShake : MonoBehaviour {
 	private float m_ShakeLength;
 
 	public void StartShake(float inShakeLength){
+		// A shake still running is stopped first, so its rest position is kept.
+		StopShake();
 		m_ShakeLength = inShakeLength;
 		m_Transform = transform;
 		LastPosition = m_Transform.position;
@@ -28,9 +30,10 @@ public class CameraShake : MonoBehaviour {
 
 	public void StopShake(){
 		StopCoroutine("ShakeProcess");
-		// Guards against a stop before any start.
+		// Guards against a stop with no shake running.
 		if (m_Transform != null) {
 			m_Transform.position = LastPosition;
+			m_Transform = null;
 		}
 	}
 }

@@ -91,7 +91,7 @@ public class CollectionItemListPanel : UIBasePanel
             tk2dSprite tB = inB.collider.GetComponent<tk2dSprite>();
             if (tA == null)
             {
-                return -1;
+                return tB == null ? 0 : -1;
             }
             if (tB == null)
             {

@@ -76,7 +76,7 @@ public class GameHUD : MonoBehaviour
 
 		m_BestTimeLabel.text = GetTimeString (m_BestTime);
 
-		if (OperatorAreaControl != null) {
+		if (OperatorAreaControl == null) {
 			OperatorAreaControl = FindObjectOfType<OperatorAreaControl>();
 			BookcaseControl = FindObjectOfType<BookcaseControl>();
 		}

@@ -89,6 +89,12 @@ namespace Tests
 			Assert.Equal(1, Hud.HandCount);
 			Assert.Equal(new[] { "book_get", "book_push", "book_groupset" }, EngineHost.PlayedClips.Where(x => x.StartsWith("book")));
 			Assert.False(Hud.IsFinish);
+			float theX = ScreenX(theCase.BookSetList.Last());
+			Do("press " + theX + " 200", "move " + (theX - 150) + " 200", "release", "press 640 200");
+			for (int i = 0; i < 60; i++)
+				Do("move " + (i % 2 == 0 ? 300 : 1000) + " 200");
+			Assert.Null(theCase.m_SelectBook);
+			Do("release", "wait 1.5");
 			Solve(theCase);
 			Assert.Equal(1, Count("bookset_done"));
 			Assert.True(Hud.IsFinish);
@@ -278,11 +284,11 @@ namespace Tests
 			var thePanel = Find<SyreVik.Ranking.TutorialPanel>();
 			Assert.Equal((0, Text("TUTORIAL_2")), (theCalls, thePanel.TutorialText.Text));
 			Do("key escape");
-			Assert.Equal(2, theCalls);
+			Assert.Equal(1, theCalls);
 			Assert.Null(Find<SyreVik.Ranking.TutorialPanel>());
 			SyreVik.Ranking.TutorialPanel.ShowTutorial(() => theCalls++);
 			thePanel.Hide();
-			Assert.Equal(3, theCalls);
+			Assert.Equal(2, theCalls);
 		}
 
 		[Fact]
@@ -311,6 +317,11 @@ namespace Tests
 			Assert.Equal((theCase.m_LeftSideObject.bounds.min.x + theCase.m_RightSideObject.bounds.max.x) / 2, Camera.main.transform.position.x, 3);
 			Assert.False(Hud.Navigator.activeSelf);
 			Assert.False(Find<OperatorAreaControl>().m_MoveRightCollider2D.gameObject.activeSelf);
+
+			System.Reflection.MethodInfo theBuild = typeof(GameScenes).GetMethod("BuildGame", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			EngineHost.RegisterScene(GameScenes.GAME, () => { theBuild.Invoke(null, null); Hud.OperatorAreaControl = null; Hud.BookcaseControl = null; });
+			theCase = StartStage("1");
+			Assert.Equal((Find<OperatorAreaControl>(), theCase), (Hud.OperatorAreaControl, Hud.BookcaseControl));
 		}
 
 		[Fact]

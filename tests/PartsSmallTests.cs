@@ -61,6 +61,7 @@ namespace Tests
 			Assert.Equal(2.5f, theShake.transform.position.y);
 			EngineHost.Run(0.04f);
 			Assert.Equal(1.5f, theShake.transform.position.y);
+			theShake.StartShake(0.5f);
 			theShake.StopShake();
 			EngineHost.Run(0.1f);
 			Assert.Equal(new Vector3(1, 2, -10), theShake.transform.position);
@@ -105,6 +106,11 @@ namespace Tests
 			Assert.False(theUI.IsPanelOpen(MENU));
 			Assert.Same(theMenu, theUI.ShowPanelWithoutAnchor(MENU));
 			Assert.Equal("tk2dCamera", theMenu.transform.parent.name);
+			Assert.True(theUI.IsPanelOpen(MENU));
+			Object.Destroy(theMenu.gameObject);
+			EngineHost.Frame();
+			UIBasePanel theAgain = theUI.ShowPanel(MENU, "AnchorBottomRight");
+			Assert.Same(theAgain, theUI.GetPanel(MENU));
 			Assert.True(theUI.IsPanelOpen(MENU));
 			UIBasePanel theParked = theUI.GetPanel(PanelPauseMenu.NAME);
 			Assert.Same(theUI.DisableZone, theParked.transform.parent);

@@ -107,10 +107,17 @@ namespace Tests
 			Assert.Same(theA, theCache.Generator());
 			Assert.True(theA.gameObject.activeSelf);
 			Assert.Null(theA.transform.parent);
+			Object.Destroy(theCache.CacheRoot);
+			EngineHost.Frame();
+			Assert.True(theB == null);
+			theA = theCache.Generator();
+			Assert.True(theA != null && theA.gameObject.activeSelf);
+			theCache.Recycle(theA);
+			Assert.True(theA.transform.parent != null);
 			theCache.Destroy();
 			EngineHost.Frame();
 			Assert.Empty(theCache.Caches);
-			Assert.True(theB == null);
+			Assert.True(theA == null);
 			Assert.NotNull(theCache.Generator());
 		}
 

@@ -114,7 +114,11 @@ namespace Tests
 			MessageBox.ShowMessage("T", "M", () => theAnswers.Add("dropped"));
 			MessageBox.ShowInputMessage("T", "M", x => theAnswers.Add(x));
 			theBox.OnCancel();
-			Assert.Equal(new object[] { "ok", true, false, "Ann", null }, theAnswers);
+			MessageBox.ShowMessage("T", "M", () => MessageBox.ShowConfirmMessage("T", "M", x => theAnswers.Add(x)));
+			theBox.OnConfirm();
+			Assert.True(theBox.gameObject.activeSelf);
+			theBox.OnCancel();
+			Assert.Equal(new object[] { "ok", true, false, "Ann", null, false }, theAnswers);
 		}
 
 		[Fact]

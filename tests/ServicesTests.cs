@@ -105,6 +105,11 @@ namespace Tests
 			thePlayer.PlayMusic(GameDefine.BGM_GAME, true);
 			thePlayer.PlayAudio(GameDefine.SOUND_BOOK_GET);
 			Assert.Equal(new[] { "bgm_main", GameDefine.BGM_GAME, GameDefine.SOUND_BOOK_GET }, EngineHost.PlayedClips);
+			AudioClip theTrack = new AudioClip { name = GameDefine.SOUND_BOOK_GET };
+			EngineHost.RegisterAsset("BGM/" + GameDefine.SOUND_BOOK_GET, theTrack);
+			thePlayer.StopMusic();
+			thePlayer.PlayMusic(GameDefine.SOUND_BOOK_GET, true);
+			Assert.Same(theTrack, thePlayer.MusicAudioSource.clip);
 		}
 
 		[Fact]
@@ -118,11 +123,10 @@ namespace Tests
 			string theFile = EngineHost.PlayerPrefsFile;
 			EngineHost.Reset();
 			EngineHost.PlayerPrefsFile = theFile;
-			SetStatic(typeof(AudioPlayer), "sAudioSettingsHelper", null);
 			Program.Setup("http://127.0.0.1:9");
 			Title();
 			thePlayer = Get<AudioPlayer>();
-			Assert.True(thePlayer.IsSoundMute && thePlayer.IsMusicMute);
+			Assert.True(thePlayer.IsSoundMute && thePlayer.IsMusicMute && thePlayer.MusicAudioSource.mute);
 			thePlayer.PlayAudio(GameDefine.SOUND_BOOK_GET);
 			Assert.Empty(EngineHost.PlayedClips);
 			thePlayer.IsSoundMute = false;
@@ -223,6 +227,21 @@ namespace Tests
 			NetworkProxy.SendRequest(1302, Srv.GetRankingCommand, (d, e) => theError = e);
 			RunUntil(() => theError != null);
 			Assert.Equal(NetworkErrorCode.ERR_WWW, theError.Code);
+			Assert.False(Get<UIManager>().IsPanelOpen(PanelLoading.NAME));
+			using (System.Net.HttpListener theLogin = new System.Net.HttpListener())
+			{
+				theLogin.Prefixes.Add(Server.Url);
+				theLogin.Start();
+				theLogin.GetContextAsync().ContinueWith(t =>
+				{
+					t.Result.Response.OutputStream.Write(Encoding.UTF8.GetBytes("{\"errorCode\":150}"));
+					t.Result.Response.Close();
+				});
+				theError = null;
+				NetworkProxy.SendRequest(1302, Srv.GetRankingCommand, (d, e) => theError = e);
+				RunUntil(() => theError != null);
+			}
+			Assert.Equal(NetworkErrorCode.ERR_NEED_LOGIN, theError.Code);
 			Assert.False(Get<UIManager>().IsPanelOpen(PanelLoading.NAME));
 		}
 	}

@@ -75,8 +75,8 @@ namespace SyreVik.Framework
 			if (sAudioSettingsHelper == null)
 			{
 				sAudioSettingsHelper = new AudioSettingsHelper();
-				UpdateAudioSetting();
 			}
+			UpdateAudioSetting();
 
 			// Needs a camera tagged MainCamera. Camera.main is null otherwise and this line
 			// throws.
@@ -143,9 +143,8 @@ namespace SyreVik.Framework
 			SetAudioPlaybackSpeed(channel, 1);
 
 			AudioClip audioClip = null;
-			// Sound and music clips share this cache keyed by bare name. A name cached from one
-			// folder is reused for the other. Failed loads are not cached and are retried on each
-			// call.
+			// Sounds are cached by bare name, music by its "BGM/" path, so a sound and a track of
+			// the same name stay apart. Failed loads are not cached and are retried on each call.
 			mAudioClips.TryGetValue(audioClipName, out audioClip);
 			if (audioClip == null)
 			{
@@ -179,12 +178,12 @@ namespace SyreVik.Framework
 			MusicAudioSource.volume = 1f; // Reset volume as well
 
 			AudioClip musicClip = null;
-			mAudioClips.TryGetValue(audioClipName, out musicClip);
+			mAudioClips.TryGetValue("BGM/" + audioClipName, out musicClip);
 			if (musicClip == null)
 			{
 				musicClip = Resources.Load("BGM/" + audioClipName) as AudioClip;
 				if (musicClip != null)
-					mAudioClips.Add(audioClipName, musicClip);
+					mAudioClips.Add("BGM/" + audioClipName, musicClip);
 			}
 
 			MusicAudioSource.clip = musicClip;

@@ -11,6 +11,7 @@ namespace SyreVik.Localization {
 
 		override public void OnLanguageChanged(string language)
 		{
+			base.OnLanguageChanged(language);
 			this.UpdateImage();
 		}
 

@@ -26,8 +26,7 @@ namespace SyreVik.Localization {
 		}
 
 		/// <summary>
-		/// Overrides that skip base, as WelviraLocalizeImage does, never invoke
-		/// OnLanguageChangedCB.
+		/// Overrides call this base so that OnLanguageChangedCB is invoked.
 		/// </summary>
 		virtual public void OnLanguageChanged(string language) {
 			if (OnLanguageChangedCB != null) {

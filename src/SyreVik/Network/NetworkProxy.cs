@@ -90,9 +90,9 @@ namespace SyreVik.Network {
 			JsonObject jsonResult = oResult as JsonObject;
 			if (jsonResult.ContainsKey("errorCode")) {
 				int errorCode = int.Parse(jsonResult["errorCode"].ToString());
-				// Code 150 is only logged as ERR_NEED_LOGIN and reaches no callback.
+				// Code 150 is reported as ERR_NEED_LOGIN with the whole reply.
 				if (errorCode == 150) {
-					Debug.LogError("Network Error: " + NetworkErrorCode.ERR_NEED_LOGIN);
+					HandleError(NetworkErrorCode.ERR_NEED_LOGIN, www.text, callback);
 				} else {
 					// Other codes are cast to NetworkErrorCode and reported with the reply's "log"
 					// text.

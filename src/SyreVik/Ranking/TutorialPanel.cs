@@ -69,6 +69,8 @@ namespace SyreVik.Ranking
                 if (Callback != null)
                 {
                     Callback.Invoke();
+                    // Cleared so the Hide below does not call it a second time.
+                    Callback = null;
                 }
 
                 m_NowIndex = 0;

@@ -74,7 +74,7 @@ namespace SyreVik.UI
         #region Private Func
 
         /// <summary>
-        /// An existing name is never overwritten; only a missing key is added.
+        /// Replaces an entry whose panel was destroyed or never created.
         /// </summary>
         private void AddPanelToContaner(string panelName, UIBasePanel targetPanel)
         {
@@ -83,8 +83,7 @@ namespace SyreVik.UI
                 mPanels = new Dictionary<string, UIBasePanel>();
             }
 
-            if (mPanels.ContainsKey(panelName) == false)
-                mPanels.Add(panelName, targetPanel);
+            mPanels[panelName] = targetPanel;
         }
 
         #endregion

@@ -100,16 +100,15 @@ namespace SyreVik.UUI
         /// </summary>
         public void OnConfirm()
         {
+            // Closed first and one callback only, so a dialog that the callback opens stays shown.
+            gameObject.SetActive(false);
+
             if (_messageCallback != null)
                 _messageCallback();
-
-            if (_confirmCallback != null)
+            else if (_confirmCallback != null)
                 _confirmCallback(true);
-
-            if (_inputCallback != null)
+            else if (_inputCallback != null)
                 _inputCallback(Input.text);
-
-            gameObject.SetActive(false);
         }
 
         /// <summary>
@@ -118,16 +117,14 @@ namespace SyreVik.UUI
         /// </summary>
         public void OnCancel()
         {
+            gameObject.SetActive(false);
+
             if (_messageCallback != null)
                 _messageCallback();
-
-            if (_confirmCallback != null)
+            else if (_confirmCallback != null)
                 _confirmCallback(false);
-
-            if (_inputCallback != null)
+            else if (_inputCallback != null)
                 _inputCallback(null);
-
-            gameObject.SetActive(false);
         }
     }
 }

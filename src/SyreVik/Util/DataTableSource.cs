@@ -79,9 +79,13 @@ namespace SyreVik.Util
 				if (_stDatas != null) {
 					return _stDatas;
 				}
-				// Built once from the map's values; later map changes are not reflected here.
-				_stDatas = new List<T> ();
+				// Built once from the map's values; later map changes are not reflected here. A
+				// missing table gives an empty list that is not kept, so a later read retries.
 				var m = DataMaps;
+				if (m == null) {
+					return new List<T> ();
+				}
+				_stDatas = new List<T> ();
 				Dictionary<string, T>.ValueCollection dataValue = m.Values;
 
 				foreach (T data in dataValue) {

@@ -83,6 +83,12 @@ namespace SyreVik.Util
         {
             get
             {
+                // A root destroyed with its scene took the parked instances with it.
+                if ((object)_cacheRoot != null && _cacheRoot == null)
+                {
+                    _cacheRoot = null;
+                    _caches = null;
+                }
                 return _caches ?? (_caches = new List<T>());
             }
         }
@@ -91,8 +97,12 @@ namespace SyreVik.Util
             get
             {
                 // Created on first use, so a pool that never recycles never adds this object to
-                // the scene.
-                return _cacheRoot ?? (_cacheRoot = new GameObject("RecycleableCache"));
+                // the scene; a destroyed one is made anew.
+                if (_cacheRoot == null)
+                {
+                    _cacheRoot = new GameObject("RecycleableCache");
+                }
+                return _cacheRoot;
             }
         }
 

@@ -238,9 +238,9 @@ public class BookcaseControl : MonoBehaviour {
 
 		if (!isInit && theMergeFlag) {
 			if (theCompleteFlag) {
-				GameManager.GetFramework<AudioPlayer>().PlayAudio("bookset_done");
+				GameManager.GetFramework<AudioPlayer>().PlayAudio(GameDefine.SOUND_BOOKSET_DONE);
 			}else{
-				GameManager.GetFramework<AudioPlayer>().PlayAudio("book_groupset");
+				GameManager.GetFramework<AudioPlayer>().PlayAudio(GameDefine.SOUND_BOOK_GROUPSET);
 			}
 		}
 
@@ -348,7 +348,7 @@ public class BookcaseControl : MonoBehaviour {
         m_SelectBook.m_SmoothPosition.z = m_StartBottomPosition.z - theSelectBookBounds.size.z;
         m_LastGrid = GetNowGrid();
 		m_SelectBook.SetHandVisible(true);
-		GameManager.GetFramework<AudioPlayer>().PlayAudio("book_get");
+		GameManager.GetFramework<AudioPlayer>().PlayAudio(GameDefine.SOUND_BOOK_GET);
 	}
 
 	public void OnPushBook(){
@@ -367,7 +367,7 @@ public class BookcaseControl : MonoBehaviour {
 		                                           m_StartBottomPosition.z - theBounds.min.z));
 		GameHUD.HandCount++;
 		StartCoroutine(ProcessPushBook());
-		GameManager.GetFramework<AudioPlayer>().PlayAudio("book_push");
+		GameManager.GetFramework<AudioPlayer>().PlayAudio(GameDefine.SOUND_BOOK_PUSH);
 	}
 
 	private IEnumerator ProcessPushBook(){

@@ -47,9 +47,9 @@ public class GameEntryPoint : BaseEntryPoint {
 		GameManager.GetFramework<AudioPlayer>().StopMusic();
 		// The int upper bound is exclusive, so this picks 0 or 1 evenly.
 		int theRN = Random.Range (0, 2);
-		string theMusicName = "bgm_game";
+		string theMusicName = GameDefine.BGM_GAME;
 		if (theRN == 1) {
-			theMusicName = "bgm_game2";
+			theMusicName = GameDefine.BGM_GAME2;
 		}
 		GameManager.GetFramework<AudioPlayer>().PlayMusic(theMusicName, true);
 	}
@@ -74,7 +74,7 @@ public class GameEntryPoint : BaseEntryPoint {
 	private void RegisterBackButton(){
 		AndroidBackButtonManager.Instance.AddListener(gameObject, () =>
 		{
-			SyreVik.Framework.GameManager.GetFramework<SyreVik.UI.UIManager>().ShowPanel("Game/PanelPauseMenu", "AnchorCenter");
+			SyreVik.Framework.GameManager.GetFramework<SyreVik.UI.UIManager>().ShowPanel(PanelPauseMenu.NAME, "AnchorCenter");
 		});
 	}
 }

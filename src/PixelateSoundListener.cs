@@ -13,6 +13,6 @@ public class PixelateSoundListener : MonoBehaviour
     /// </summary>
     public void OnAnimationEnd()
     {
-        GameManager.GetFramework<AudioPlayer>().PlayAudio(11, "get_item");
+        GameManager.GetFramework<AudioPlayer>().PlayAudio(11, GameDefine.SOUND_GET_ITEM);
     }
 }

@@ -157,7 +157,7 @@ public class ResultPanel : UIBasePanel
 
 	void OnRanking()
 	{
-		RankingPanel theRankingPanel = GameManager.GetFramework<UIManager>().ShowPanel("Ranking/RankingPanel","AnchorCenter") as RankingPanel;
+		RankingPanel theRankingPanel = GameManager.GetFramework<UIManager>().ShowPanel(RankingPanel.NAME,"AnchorCenter") as RankingPanel;
 		theRankingPanel.ShowRanking (GameHUD.m_Setting);
 	}
 

@@ -28,13 +28,12 @@ public class TitleEntryPoint : BaseEntryPoint
         RegisterBackButton();
         ShowLoginAd();
 
-        GameManager.GetFramework<AudioPlayer>().PlayMusic("bgm_main", true);
+        GameManager.GetFramework<AudioPlayer>().PlayMusic(GameDefine.BGM_MAIN, true);
     }
 
     void InitLocalNotification()
     {
-        // Evaluates to 172800, the number of seconds in 48 hours.
-        LocalNotificationManager.NotificationInstance.RegularNotificationTime = 48 * 60 * 60;
+        LocalNotificationManager.NotificationInstance.RegularNotificationTime = GameDefine.NOTIFICATION_TIME;
         LocalNotificationManager.NotificationInstance.RegularNotificationMsg = WelviraLocalization.Localize("LOCAL_NOTIFICATION_MSG");
     }
 

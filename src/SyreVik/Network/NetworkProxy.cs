@@ -90,8 +90,8 @@ namespace SyreVik.Network {
 			JsonObject jsonResult = oResult as JsonObject;
 			if (jsonResult.ContainsKey("errorCode")) {
 				int errorCode = int.Parse(jsonResult["errorCode"].ToString());
-				// Code 150 is reported as ERR_NEED_LOGIN with the whole reply.
-				if (errorCode == 150) {
+				// ERR_NEED_LOGIN is reported with the whole reply.
+				if (errorCode == (int)NetworkErrorCode.ERR_NEED_LOGIN) {
 					HandleError(NetworkErrorCode.ERR_NEED_LOGIN, www.text, callback);
 				} else {
 					// Other codes are cast to NetworkErrorCode and reported with the reply's "log"

@@ -224,10 +224,10 @@ public class BookSet : MonoBehaviour
         if (isVisible)
         {
             BookControl theControl = BookList[0];
-            Animator theGasAnimator = (Instantiate(theControl.RightGetBookGasAnimator, theControl.RightGetBookGasAnimator.transform.position,theControl.RightGetBookGasAnimator.transform.rotation)) as Animator;
+            Animator theGasAnimator = Instantiate(theControl.RightGetBookGasAnimator, theControl.RightGetBookGasAnimator.transform.position,theControl.RightGetBookGasAnimator.transform.rotation);
             theGasAnimator.gameObject.SetActive(true);
             theControl = BookList[BookList.Count -1];
-            theGasAnimator = (Instantiate(theControl.LeftGetBookGasAnimator, theControl.LeftGetBookGasAnimator.transform.position, theControl.LeftGetBookGasAnimator.transform.rotation)) as Animator;
+            theGasAnimator = Instantiate(theControl.LeftGetBookGasAnimator, theControl.LeftGetBookGasAnimator.transform.position, theControl.LeftGetBookGasAnimator.transform.rotation);
             theGasAnimator.gameObject.SetActive(true);
         }
         BookList[0].HandSprite.gameObject.SetActive(isVisible);

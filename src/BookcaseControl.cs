@@ -128,7 +128,7 @@ public class BookcaseControl : MonoBehaviour {
 	}
 
 	private BookControl CreateBook(){
-		var theBook = Instantiate(BookPrefab, BookPrefab.transform.position, BookPrefab.transform.rotation) as BookControl;
+		var theBook = Instantiate(BookPrefab, BookPrefab.transform.position, BookPrefab.transform.rotation);
 		theBook.gameObject.SetActive(true);
 		GameObject theNewGameObject = new GameObject();
 		theNewGameObject.transform.position = BookPrefab.transform.position;

@@ -211,12 +211,11 @@ public class OperatorAreaControl : MonoBehaviour
 
         //get camera left  and right
         Vector3 cameraLeft = TargetCamera.ScreenToWorldPoint(new Vector2(0, 0));
-        // Side objects must be Renderers, or this cast throws.
-        Vector3 objectLeft = ((Renderer)HandControl.BookcaseControl.m_LeftSideObject).bounds.min;
+        Vector3 objectLeft = HandControl.BookcaseControl.m_LeftSideObject.bounds.min;
 
         //get camera right and right
         Vector3 cameraRight = TargetCamera.ScreenToWorldPoint(new Vector2(Screen.width, 0));
-        Vector3 objectRight = ((Renderer)HandControl.BookcaseControl.m_RightSideObject).bounds.max;
+        Vector3 objectRight = HandControl.BookcaseControl.m_RightSideObject.bounds.max;
 
         // Shelf narrower than the view: centre on it and hide the edge buttons.
         if (objectRight.x - objectLeft.x < cameraRight.x - cameraLeft.x)

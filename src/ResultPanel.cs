@@ -145,8 +145,7 @@ public class ResultPanel : UIBasePanel
 
 		PlayerPrefs.SetString ("RATING_CHECK_DATE", System.DateTime.Now.ToShortDateString ());
 
-		string theStoreURL = string.Empty;
-		theStoreURL = "com.SyreVik.RowBooks";
+		string theStoreURL = "com.SyreVik.RowBooks";
 
 		RatingHelper.ShowRatingWindow(WelviraLocalization.Localize("RATING_TITLE"),WelviraLocalization.Localize("RATING_MSG"),theStoreURL);
 

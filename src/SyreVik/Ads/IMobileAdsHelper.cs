@@ -34,14 +34,11 @@ namespace SyreVik.Ads
 
 		public static int ShowIconAd(int left, int top, bool titleEnable)
 		{
-			int adSpotId = 0;
 			IMobileIconParams iMobileIconParam = new IMobileIconParams();
 			iMobileIconParam.iconTitleEnable = titleEnable;
 			// The returned ID names the shown view; pass it to SetAdVisible to hide or show it
 			// later.
-			adSpotId = IMobileSdkAdsUnityPlugin.show(IMobileSettings.AndroidIconSpotId, IMobileSdkAdsUnityPlugin.AdType.Inline, left, top, iMobileIconParam);
-
-			return adSpotId;
+			return IMobileSdkAdsUnityPlugin.show(IMobileSettings.AndroidIconSpotId, IMobileSdkAdsUnityPlugin.AdType.Inline, left, top, iMobileIconParam);
 		}
 
 		public static void SetAdVisible(int adViewId, bool visible)

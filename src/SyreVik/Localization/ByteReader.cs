@@ -45,7 +45,7 @@ namespace SyreVik.Localization {
 			if (end < max) for (; ; ++end)
 			{
 				if (end == max) break;
-				int ch = (int)mBuffer[end];
+				int ch = mBuffer[end];
 				if (ch == '\n' || ch == '\r') break;
 			}
 			else

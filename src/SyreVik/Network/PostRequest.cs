@@ -20,8 +20,7 @@ namespace SyreVik.Network
 					form.AddField(paramKey, data[paramKey].ToString());
 				}
 			}
-            WWW www = new WWW(url, form);
-            return www;			
+            return new WWW(url, form);
         }
     }
 }

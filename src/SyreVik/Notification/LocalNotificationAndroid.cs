@@ -20,7 +20,7 @@ namespace SyreVik.Notification {
 			if(newDate > DateTime.Now) {
 				using(AndroidJavaClass _unityC = new AndroidJavaClass("com.kskkbys.unitygcmplugin.UnityLocalNotification")) {
 					//バックグラウンドに入った時点から表示までの「秒」数を引数に渡す
-	        		float _time = (float)(newDate.Subtract(DateTime.Now).TotalSeconds);
+	        		float _time = (float)newDate.Subtract(DateTime.Now).TotalSeconds;
 					_unityC.CallStatic("startNotification", message, _time);
 				}
 			}

@@ -21,9 +21,7 @@ namespace SyreVik.UI
             tk2dCameraAnchor t = newAnchor.AddComponent<tk2dCameraAnchor>();
             t.AnchorCamera = targetCamera;
             t.AnchorPoint = GetSide(anchorName);
-            Vector3 tmpVec3 = Vector3.zero;
-            tmpVec3.z = 10f;
-            t.transform.localPosition = tmpVec3;
+            t.transform.localPosition = new Vector3(0, 0, 10f);
             return newAnchor.transform;
         }
         #endregion

@@ -17,7 +17,7 @@ namespace SyreVik.UI
 				Debug.LogError("UIPanelCreator: panel " + panelName + " not found");
 				return null;
 			}
-			UIBasePanel thePanel = Object.Instantiate(thePrefab) as UIBasePanel;
+			UIBasePanel thePanel = Object.Instantiate(thePrefab);
 			thePanel.name = thePrefab.name;
 			thePanel.transform.SetParent(GameManager.GetFramework<UIManager>().DisableZone, false);
 			thePanel.gameObject.SetActive(false);

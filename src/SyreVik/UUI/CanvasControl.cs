@@ -43,8 +43,8 @@ namespace SyreVik.UUI
 
                 if (subject != null)
                 {
-                    subject = GameObject.Instantiate(subject) as T;
-                    _panelMap[inName] = subject as MonoBehaviour;
+                    subject = GameObject.Instantiate(subject);
+                    _panelMap[inName] = subject;
                     // Passing false keeps the prefab's local layout instead of its world position.
                     subject.transform.SetParent(this.transform, false);
                 }

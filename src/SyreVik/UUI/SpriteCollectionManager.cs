@@ -67,8 +67,7 @@ namespace SyreVik.UUI
         {
             // Falls back to loading from Resources/SpriteCollections/; a failed load is not
             // remembered, so each call retries and logs again.
-            var collection = Collections.Find(x => x.name == inName) ?? LoadCollection(inName); 
-            return collection;
+            return Collections.Find(x => x.name == inName) ?? LoadCollection(inName);
         }
         
         public Sprite GetSprite(string inCollectionName, string inSpriteName)

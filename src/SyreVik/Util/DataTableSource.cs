@@ -86,9 +86,7 @@ namespace SyreVik.Util
 					return new List<T> ();
 				}
 				_stDatas = new List<T> ();
-				Dictionary<string, T>.ValueCollection dataValue = m.Values;
-
-				foreach (T data in dataValue) {
+				foreach (T data in m.Values) {
 					_stDatas.Add (data);
 				}
 

@@ -29,9 +29,7 @@ namespace Assets.Scripts.User
         public float GetTime(string inStageID, out int outHandCount)
         {
             // A stage with no record reads as time 0 and 0 moves.
-            int handCount = PlayerPrefs.GetInt(inStageID + HandCountKey, 0);
-
-            outHandCount = handCount;
+            outHandCount = PlayerPrefs.GetInt(inStageID + HandCountKey, 0);
             return PlayerPrefs.GetFloat(inStageID + StageKey, 0);
         }
 

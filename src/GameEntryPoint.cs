@@ -46,9 +46,9 @@ public class GameEntryPoint : BaseEntryPoint {
 	{
 		GameManager.GetFramework<AudioPlayer>().StopMusic();
 		// The int upper bound is exclusive, so this picks 0 or 1 evenly.
-		int theRN = Random.Range (0, 2);
+		int theRandomIndex = Random.Range (0, 2);
 		string theMusicName = GameDefine.BGM_GAME;
-		if (theRN == 1) {
+		if (theRandomIndex == 1) {
 			theMusicName = GameDefine.BGM_GAME2;
 		}
 		GameManager.GetFramework<AudioPlayer>().PlayMusic(theMusicName, true);

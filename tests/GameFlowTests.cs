@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The jobs of a play: title, stage, clock, finish, result, pause, tutorial, camera.</summary>
+	/// <summary>A play: title, stage, clock, finish, result, pause, tutorial, camera.</summary>
 	public class GameFlowTests : TestHost
 	{
 		static UserManager User => GameManager.GetFramework<UserManager>();

@@ -34,9 +34,9 @@ namespace Collection
         public static ItemSetting GetItemSetting(string inID)
         {
             InitSetting();
-            ItemSetting theAoe = null;
-            s_SettingMap.TryGetValue(inID, out theAoe);
-            return theAoe;
+            ItemSetting theItemSetting = null;
+            s_SettingMap.TryGetValue(inID, out theItemSetting);
+            return theItemSetting;
         }
 
         private static void InitSettingMap()

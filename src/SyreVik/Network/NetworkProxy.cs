@@ -51,17 +51,17 @@ namespace SyreVik.Network {
 		                               ResponseCallback callback)
 		{
 			// Every data key must be a string, or the foreach cast throws.
-			string loghan = string.Format("SendRequest:key({0}) cmd({1})\n", key, command);
+			string logMessage = string.Format("SendRequest:key({0}) cmd({1})\n", key, command);
 			if (data != null) {
 				foreach(string paramKey in data.Keys) {
-					loghan += string.Format("[{0}] : {1}\n", paramKey, data[paramKey]);
+					logMessage += string.Format("[{0}] : {1}\n", paramKey, data[paramKey]);
 				}
 			}
 			// The guid must exist before the form is built, since it is sent as a field and echoed
 			// back.
 			string guid = SaveCallback(key.ToString(), command, callback);
-			loghan = loghan + "guid: " + guid;
-			WelviraLog.LogWarning(loghan);
+			logMessage = logMessage + "guid: " + guid;
+			WelviraLog.LogWarning(logMessage);
 			WWW www = PostRequest.CreateWWW(key.ToString(), command, guid, ServerURL, data);
 			GameManager.Instance.StartCoroutine(WaitForRequest(www, callback));
 			// The coroutine stops at its first yield, so Begin runs before any reply is handled.

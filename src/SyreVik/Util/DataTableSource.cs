@@ -13,8 +13,8 @@ namespace SyreVik.Util
 	{
 		public string DataFileName { get; private set; }
 		public Func<T, string> DataKeyCallback;
-		Dictionary<string, T> _stDataMaps;
-		List<T> _stDatas;
+		Dictionary<string, T> _dataMaps;
+		List<T> _datas;
 
 		public DataTableSource (string inDataFileName, Func<T, string> inDataKeyCallback)
 		{
@@ -35,19 +35,19 @@ namespace SyreVik.Util
 
 		public Dictionary<string, T> DataMaps {
 			get {
-				if (_stDataMaps != null) {
-					return _stDataMaps;
+				if (_dataMaps != null) {
+					return _dataMaps;
 				}
 				// If the resource is missing, the map stays null, so this getter returns null and
 				// retries loading on the next access.
 				Initial ();
-				return _stDataMaps;
+				return _dataMaps;
 			}
 		}
 
 		public void Initial (string inDataAsset)
 		{ 
-			_stDataMaps = new Dictionary<string, T> ();
+			_dataMaps = new Dictionary<string, T> ();
 			DataTable table = new DataTable (inDataAsset);
 			T[] rtnDatas = table.CreateDataObjectByTable<T> ();
 			// A null result leaves the map empty rather than null.
@@ -57,7 +57,7 @@ namespace SyreVik.Util
 
 			foreach (T data in rtnDatas) {
 				var key = DataKeyCallback (data);
-				_stDataMaps.Add (key, data);
+				_dataMaps.Add (key, data);
 			}
 		}
 
@@ -76,8 +76,8 @@ namespace SyreVik.Util
 
 		public List<T> Datas {
 			get {
-				if (_stDatas != null) {
-					return _stDatas;
+				if (_datas != null) {
+					return _datas;
 				}
 				// Built once from the map's values; later map changes are not reflected here. A
 				// missing table gives an empty list that is not kept, so a later read retries.
@@ -85,12 +85,12 @@ namespace SyreVik.Util
 				if (m == null) {
 					return new List<T> ();
 				}
-				_stDatas = new List<T> ();
+				_datas = new List<T> ();
 				foreach (T data in m.Values) {
-					_stDatas.Add (data);
+					_datas.Add (data);
 				}
 
-				return _stDatas;
+				return _datas;
 
 			}
 

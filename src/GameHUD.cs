@@ -454,8 +454,6 @@ public class GameHUD : MonoBehaviour
 	/// </summary>
 	void ProcessNavigator()
 	{
-		Vector3 theCameraPosition = OperatorAreaControl.TargetCamera.transform.position;
-
 		Vector3 theLeftScreenPosition = OperatorAreaControl.TargetCamera.ScreenToWorldPoint(new Vector2(0,0));
 
 		Vector3 theLeftMargin = OperatorAreaControl.HandControl.BookcaseControl.m_LeftSideObject.bounds.min;

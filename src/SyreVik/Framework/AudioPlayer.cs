@@ -83,9 +83,9 @@ namespace SyreVik.Framework
 			this.transform.position = Camera.main.transform.position;
 
 			// Add an audio listenr for 3D audio
-			GameObject gameObject = new GameObject("AudioListener");
-			AudioListener listener = gameObject.AddComponent<AudioListener>();
-			gameObject.transform.parent = this.transform;
+			GameObject listenerObject = new GameObject("AudioListener");
+			listenerObject.AddComponent<AudioListener>();
+			listenerObject.transform.parent = this.transform;
 		}
 
 		private void OnLevelWasLoaded(int level)

@@ -19,7 +19,7 @@ namespace Assets.Scripts.User
         /// <summary>
         /// Unity本地中第n关存储的时间
         /// </summary>
-        private static string StageKey = "_Time";
+        private static string TimeKey = "_Time";
 
         private static string HandCountKey = "_HandCount";
         private static string ItemCountKey = "_ItemCount";
@@ -30,7 +30,7 @@ namespace Assets.Scripts.User
         {
             // A stage with no record reads as time 0 and 0 moves.
             outHandCount = PlayerPrefs.GetInt(inStageID + HandCountKey, 0);
-            return PlayerPrefs.GetFloat(inStageID + StageKey, 0);
+            return PlayerPrefs.GetFloat(inStageID + TimeKey, 0);
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace Assets.Scripts.User
             // shorter time is saved, with its move count.
             if (GetTime(inStageID, out handCount) == 0 || GetTime(inStageID, out handCount) > inTime)
             {
-                PlayerPrefs.SetFloat(inStageID + StageKey, inTime);
+                PlayerPrefs.SetFloat(inStageID + TimeKey, inTime);
                 PlayerPrefs.SetInt(inStageID + HandCountKey, inHandCount);
             }
         }

@@ -177,13 +177,14 @@ namespace SyreVik.Framework
 				return;
 			MusicAudioSource.volume = 1f; // Reset volume as well
 
+			string musicPath = "BGM/" + audioClipName;
 			AudioClip musicClip = null;
-			mAudioClips.TryGetValue("BGM/" + audioClipName, out musicClip);
+			mAudioClips.TryGetValue(musicPath, out musicClip);
 			if (musicClip == null)
 			{
-				musicClip = Resources.Load("BGM/" + audioClipName) as AudioClip;
+				musicClip = Resources.Load(musicPath) as AudioClip;
 				if (musicClip != null)
-					mAudioClips.Add("BGM/" + audioClipName, musicClip);
+					mAudioClips.Add(musicPath, musicClip);
 			}
 
 			MusicAudioSource.clip = musicClip;
